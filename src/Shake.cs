@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+
+public class Shake : MonoBehaviour
+{
+	private void Awake()
+	{
+		this.rageSpline = (base.GetComponent(typeof(RageSpline)) as IRageSpline);
+		this.temp = base.gameObject.GetComponent<RageSpline>();
+		RageSpline.RageVertex[] splits = this.temp.GetSplits(this.temp.GetVertexCount(), 0f, 1f);
+		Debug.Log(splits.Length);
+		Debug.Log(splits[0].position);
+		Debug.Log(splits[splits.Length - 1].position);
+	}
+
+	private void Update()
+	{
+		for (int i = 0; i < this.rageSpline.GetPointCount(); i++)
+		{
+			// Reads the already-shaken position, so offsets accumulate and points drift over
+			// frames instead of returning to rest.
+			Vector3 position = this.rageSpline.GetPosition(i);
+			// Half the size each way, e.g. shakeSize.x = 2 gives -1 to 1.
+			Vector3 b = new Vector3(UnityEngine.Random.Range(-0.5f * this.shakeSize.x, 0.5f * this.shakeSize.x), UnityEngine.Random.Range(-0.5f * this.shakeSize.y, 0.5f * this.shakeSize.y), 0f);
+			this.rageSpline.SetPoint(i, position + b);
+		}
+		this.rageSpline.RefreshMesh(true, true, true);
+	}
+
+	private IRageSpline rageSpline;
+
+	public Vector2 shakeSize;
+
+	private RageSpline temp;
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class Timer : MonoBehaviour {
+
+	void Awake ()
+	{
+		
+	}
+
+	// Use this for initialization
+	void Start () {
+		// Kept alive across scene loads.
+		DontDestroyOnLoad(gameObject);
+	}
+
+	private void ComputeTime()
+	{
+		int time = PlayerPrefs.GetInt("playGameConsumeTime", 0);
+		time ++ ;
+		PlayerPrefs.SetInt("playGameConsumeTime" , time) ;
+		// The threshold is 60000 ticks of one each; the HasKey check grants the achievement only
+		// once.
+		if(time >= 60f * 1000f && !PlayerPrefs.HasKey("AchieveItem" + 50))
+		{
+			PlayerPrefs.SetInt("AchieveItem" + 50 , 1);
+			MyGameManager.GetInstance().isHaveNewAchievement = true;
+		}
+	}
+
+	// Update is called once per frame
+	void Update () {
+		//60帧，50帧清理一次
+		if(Time.frameCount % 50 == 0)
+		{
+			System.GC.Collect();
+		}
+
+	}
+
+	private void DesoryHouseAd(){
+		// Only removes the house ad while the saved level is 2 or below.
+		if(PlayerPrefs.GetInt("level" , 0) <= 2){
+			GameObject tempObj = GameObject.FindGameObjectWithTag("HouseAd");
+			if(tempObj){
+				Destroy(tempObj);
+			}
+		}
+	}
+	
+}
