@@ -760,5 +760,12 @@ public sealed  class MyGameManager
 
 	public void DesoryHouseAd()
 		{
+		// Only removes the house ad while the saved level is 2 or below.
+		if(PlayerPrefs.GetInt("level" , 0) <= 2){
+			GameObject tempObj = GameObject.FindGameObjectWithTag("HouseAd");
+			if(tempObj){
+				Object.Destroy(tempObj);
+			}
+		}
 	}
 }

@@ -11,6 +11,8 @@ public class Timer : MonoBehaviour {
 	void Start () {
 		// Kept alive across scene loads.
 		DontDestroyOnLoad(gameObject);
+		// Counts the play time, one tick a second.
+		InvokeRepeating("ComputeTime", 1f, 1f);
 	}
 
 	private void ComputeTime()
@@ -38,13 +40,7 @@ public class Timer : MonoBehaviour {
 	}
 
 	private void DesoryHouseAd(){
-		// Only removes the house ad while the saved level is 2 or below.
-		if(PlayerPrefs.GetInt("level" , 0) <= 2){
-			GameObject tempObj = GameObject.FindGameObjectWithTag("HouseAd");
-			if(tempObj){
-				Destroy(tempObj);
-			}
-		}
+		MyGameManager.GetInstance().DesoryHouseAd();
 	}
 	
 }

@@ -402,8 +402,8 @@ public class UI_GameWin : MonoBehaviour {
         {
             PlayerPrefs.SetInt("curLevelStars"+MyGameManager.GetInstance().CurLevel, num);
         }
-        // These star totals are only read here. This method does not add the new stars to them.
-        if (PlayerPrefs.GetInt("allGetStars_normalStr", 0) >= 120)
+        // The totals are summed from the saved stars of each level, the new stars included.
+        if (MyGameManager.GetInstance().AllGetStarNum_normal >= 120)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 12))
             {
@@ -411,7 +411,7 @@ public class UI_GameWin : MonoBehaviour {
                 MyGameManager.GetInstance().isHaveNewAchievement = true;
             }
         }
-        if (PlayerPrefs.GetInt("allGetStars_hardStr", 0) >= 120)
+        if (MyGameManager.GetInstance().AllGetStarNum_hard >= 120)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 13))
             {
@@ -419,7 +419,7 @@ public class UI_GameWin : MonoBehaviour {
                 MyGameManager.GetInstance().isHaveNewAchievement = true;
             }
         }
-        int allStars = PlayerPrefs.GetInt("allGetStarsStr", 0);
+        int allStars = MyGameManager.GetInstance().AllGetStarNum;
         if (allStars >= 60)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 14))

@@ -1,0 +1,38 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests : GameTest
+{
+    [Fact]
+    public void DateCheckEndsTheRunOnItsFirstFrame()
+    {
+        Engine.LoadScene("GameLogo");
+        Engine.Step();
+        Assert.True(Engine.IsQuitting);
+        Assert.Contains("quit", Output);
+        int frame = Time.frameCount;
+        Engine.Run(1);
+        Assert.Equal(frame, Time.frameCount);
+    }
+
+    [Fact]
+    public void LoadingScreenLoadsTheLevelAfterASecondEvenFromAPause()
+    {
+        if (!Engine.HasScene("Level05")) Engine.RegisterScene("Level05", () => { });
+        MyGameManager.GetInstance().CurLevel = 5;
+        Time.timeScale = 0;
+        Play("scene Loading", "wait 0.9");
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Play("wait 0.2");
+        Assert.Equal("Level05", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void LoadingNewLoadsTheNamedScene()
+    {
+        MyGameManager.GetInstance().loadingSceneName = "Conver";
+        Time.timeScale = 0;
+        Play("scene Loading_new", "wait 1.1");
+        Assert.Equal("Conver", Application.loadedLevelName);
+    }
+}
