@@ -72,6 +72,17 @@ public static class Host
         return ani;
     }
 
+    /// <summary>A one-shot animation prefab that plays at once and is gone when its clip ends.</summary>
+    public static GameObject Effect(string name)
+    {
+        GameObject go = Prefab(name);
+        tk2dSpriteAnimator ani = go.AddComponent<tk2dSpriteAnimator>();
+        ani.clips = new[] { new tk2dSpriteAnimationClip { name = name, length = 0.5f } };
+        ani.playAutomatically = true;
+        go.AddComponent<TurretUpLevelEff>().ani = ani;
+        return go;
+    }
+
     public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
     public static void MainCamera()
@@ -108,8 +119,8 @@ public static class Host
     public static bool Visible(GameObject go)
     {
         if (!go.activeInHierarchy) return false;
-        Vector3 s = go.transform.lossyScale;
-        return s.x != 0 && s.y != 0;
+        Vector3 s = go.transform.lossyScale, p = go.transform.position;
+        return s.x != 0 && s.y != 0 && Mathf.Abs(p.x) < 4.6f && Mathf.Abs(p.y) < 3.3f;
     }
 
     // ---- commands ----
@@ -123,11 +134,16 @@ public static class Host
     /// <summary>Taps the button: presses and clicks it, then runs the frame the tap lands in.</summary>
     public static bool Tap(string path)
     {
-        GameObject go = Find(path, g => g.GetComponent<tk2dUIItem>() && g.GetComponent<tk2dUIItem>().enabled);
+        GameObject go = Find(path, g => g.GetComponent<tk2dUIItem>() && g.GetComponent<tk2dUIItem>().enabled && Visible(g));
         tk2dUIItem item = go ? go.GetComponent<tk2dUIItem>() : null;
         if (!item)
         {
             Engine.Print("no button " + path);
+            return false;
+        }
+        if (!Visible(go))
+        {
+            Engine.Print("button " + path + " is not on screen");
             return false;
         }
         if (!item.enabled)
@@ -164,6 +180,14 @@ public static class Host
         {
             tk2dTextMesh tm = go.GetComponent<tk2dTextMesh>();
             if (tm && tm.enabled && Visible(go) && tm.color.a > 0 && tm.text != "") Engine.Print("  " + go.name + ": " + tm.text);
+        }
+        foreach (GameObject go in All())
+        {
+            tk2dUIProgressBar bar = go.GetComponent<tk2dUIProgressBar>();
+            tk2dClippedSprite clip = go.GetComponent<tk2dClippedSprite>();
+            string parent = go.transform.parent ? go.transform.parent.gameObject.name + "/" : "";
+            if (bar && Visible(go)) Engine.Print("  " + parent + go.name + ": " + bar.Value.ToString("0.00", CultureInfo.InvariantCulture));
+            if (clip && Visible(go)) Engine.Print("  " + parent + go.name + ": " + clip.clipTopRight.x.ToString("0.00", CultureInfo.InvariantCulture));
         }
         List<string> buttons = All().Where(g => Visible(g) && g.GetComponent<tk2dUIItem>() && g.GetComponent<tk2dUIItem>().enabled)
             .Select(g => g.name).ToList();

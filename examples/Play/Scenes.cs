@@ -12,6 +12,8 @@ public static partial class Scenes
         Engine.RegisterScene("Loading", () => Loading(true));
         Engine.RegisterScene("Loading_ahieve", () => Loading(false));
         Engine.RegisterScene("Loading_new", LoadingNew);
+        RegisterLevels();
+        RegisterMenus();
     }
 
     static void GameLogo()

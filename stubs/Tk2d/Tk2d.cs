@@ -47,6 +47,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 {
     /// <summary>The clips of the prefab; a name not listed plays a one-second clip.</summary>
     public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
+    public bool playAutomatically;
     public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
     tk2dSpriteAnimationClip current;
     float clipTime;
@@ -64,6 +65,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
         playing = true;
         if (Sprite) Sprite.SetSprite(clipName);
     }
+
+    void Start() { if (playAutomatically) Play(); }
 
     void Update() { UpdateAnimation(Time.deltaTime); }
 
