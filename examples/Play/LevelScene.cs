@@ -172,7 +172,6 @@ public static partial class Scenes
         win.achieveBtn = Button("AchieveBtn", bg, -1.5f, -1.5f, go, "PressDownAchievementBtn");
         win.nextStepBtn = Button("NextStepBtn", bg, 0, -1.5f, go, "PressNextBtn");
         win.nextStepBtn.transform.localScale = Vector3.zero;
-        foreach (tk2dUIItem b in new[] { win.nextBtn, win.leveSelectBtn, win.playAgainBtn, win.achieveBtn }) b.gameObject.AddComponent<ScaleTool>();
         win.rate = RatePrefab();
         win.GameWin_specials = SpecialsPrefab();
         return go;
