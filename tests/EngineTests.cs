@@ -18,7 +18,6 @@ public class StartTests : GameTest
     [Fact]
     public void LoadingScreenLoadsTheLevelAfterASecondEvenFromAPause()
     {
-        if (!Engine.HasScene("Level05")) Engine.RegisterScene("Level05", () => { });
         MyGameManager.GetInstance().CurLevel = 5;
         Time.timeScale = 0;
         Play("scene Loading", "wait 0.9");

@@ -49,6 +49,7 @@ public static partial class Scenes
         gameUI.newTurretTip01 = NewTurretTipPrefab("NewTurretTip01");
         gameUI.newTurretTip02 = NewTurretTipPrefab("NewTurretTip02");
         gameUI.ad_banner = Prefab("AdBanner");
+        gameUI.ad_banner.tag = "HouseAd";
         gameUI.ui_gamePause = PausePrefab();
         gameUI.ui_gameWin = WinPrefab(gameUI.haveNewAchieve);
         gameUI.ui_gameOver = LosePrefab();

@@ -28,6 +28,7 @@ public static partial class Scenes
         UI_SelectLevel select = ui.AddComponent<UI_SelectLevel>();
         select.gameMode = mode;
         select.bannerAd = Prefab("AdBanner");
+        select.bannerAd.tag = "HouseAd";
         GameObject allGetStar = Obj("allGetStar", null, -3.5f, 2.8f);
         select.curGetAllStars = Text("allStars", allGetStar.transform);
         Button("BackBtn", ui.transform, -4.4f, -2.8f, ui, "PressUpBackBtn");

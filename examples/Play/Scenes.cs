@@ -55,7 +55,7 @@ public static partial class Scenes
         MainCamera();
         GameObject ui = Obj("Conver");
         ui.AddComponent<UI_Conver>();
-        Button("PlayBtn", ui.transform, 0, -0.5f, ui, "PressPlayBtn");
+        Button("PlayBtn", ui.transform, 0, -0.5f, ui, "PressPlayBtn").gameObject.AddComponent<ScaleTool>();
         Button("HelpBtn", ui.transform, -2, -2.5f, ui, "PressHelpBtn");
         Button("AchieveBtn", ui.transform, -1, -2.5f, ui, "PressAchieveBtn");
         Button("ShareBtn", ui.transform, 0, -2.5f, ui, "PressShareBtn");
