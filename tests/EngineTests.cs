@@ -27,6 +27,14 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void AnUnknownSceneIsReportedAndTheSceneStays()
+    {
+        Play("scene Conver", "scene Nowhere");
+        Assert.Contains("error: scene 'Nowhere' couldn't be loaded", Output);
+        Assert.Equal("Conver", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void LoadingNewLoadsTheNamedScene()
     {
         MyGameManager.GetInstance().loadingSceneName = "Conver";

@@ -83,6 +83,12 @@ public class LevelTests : GameTest
         Assert.Equal("TIME:00:00", Find<tk2dTextMesh>("time").text);
         Play("tap ContinueBtn", "wait 1.1");
         Assert.Equal("TIME:00:01", Find<tk2dTextMesh>("time").text);
+        Play("tap PauseBtn", "tap RestartBtn", "wait 1.2");
+        Assert.Equal("Level04", Application.loadedLevelName);
+        Assert.Equal("TIME:00:00", Find<tk2dTextMesh>("time").text);
+        Play("tap PauseBtn", "tap SelectLevelBtn", "wait 1.2");
+        Assert.Equal("SelectLevel", Application.loadedLevelName);
+        EnterLevel(4);
 
         Play("tap SpeedBtn");
         Assert.Equal(2, Time.timeScale);
