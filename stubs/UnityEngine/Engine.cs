@@ -267,7 +267,7 @@ namespace UnityEngine
                 foreach (object o in (IList)value) list.Add(CopyValue(o, map));
                 return list;
             }
-            if (value != null && !value.GetType().IsValueType && value.GetType().IsSerializable && !(value is string))
+            if (value != null && !value.GetType().IsValueType && Attribute.IsDefined(value.GetType(), typeof(SerializableAttribute)) && !(value is string))
             {
                 return value.GetType().GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
             }
