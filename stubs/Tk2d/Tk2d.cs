@@ -54,8 +54,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     bool playing;
 
     public tk2dBaseSprite Sprite { get { return GetComponent<tk2dBaseSprite>(); } }
-    public tk2dSpriteAnimationClip CurrentClip { get { return current; } }
-    public bool Playing { get { return playing; } }
 
     public void Play() { Play(clips.Length > 0 ? clips[0].name : name); }
     public void Play(string clipName)

@@ -35,7 +35,6 @@ namespace UnityEngine
         public static void Print(string line) { Out.WriteLine(line); }
 
         public static void RegisterScene(string name, Action builder) { builders[name] = builder; }
-        public static bool HasScene(string name) { return builders.ContainsKey(name); }
 
         /// <summary>Forgets every object, scene and plug-in state; time starts again at 0.</summary>
         public static void Reset()

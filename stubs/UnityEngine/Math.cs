@@ -163,7 +163,6 @@ namespace UnityEngine
         public Vector3 position;
         public Quaternion rotation;
         public Vector3 scale;
-        public Vector3 MultiplyPoint(Vector3 p) { return position + rotation * Vector3.Scale(scale, p); }
     }
 
     public struct Color
