@@ -55,8 +55,6 @@ namespace Holoville.HOTween
         internal bool euler;
         MemberInfo member;
 
-        public bool isComplete { get; internal set; }
-
         internal bool TargetGone { get { return target is UnityEngine.Object && !(UnityEngine.Object)target; } }
 
         object Get()
@@ -213,7 +211,6 @@ namespace Holoville.HOTween
                 catch (Exception e) { Engine.Errors.Add(e); Engine.Print("error: " + e.Message); done = true; }
                 if (!done) continue;
                 tweens.Remove(t);
-                t.isComplete = true;
                 if (t.p.onComplete != null && !t.TargetGone)
                 {
                     try { t.p.onComplete(); }

@@ -92,7 +92,6 @@ public class tk2dUIItem : MonoBehaviour
     public string SendMessageOnDownMethodName = "";
     public string SendMessageOnClickMethodName = "";
     public event Action<tk2dUIItem> OnClickUIItem;
-    public event Action OnClick;
     public tk2dUITouch Touch;
 
     public bool CanTap { get { return this && enabled && gameObject.activeInHierarchy; } }
@@ -104,7 +103,6 @@ public class tk2dUIItem : MonoBehaviour
         Touch.position = screenPosition;
         Send(SendMessageOnDownMethodName);
         if (!CanTap) return true;
-        if (OnClick != null) OnClick();
         if (OnClickUIItem != null) OnClickUIItem(this);
         Send(SendMessageOnClickMethodName);
         tk2dUISoundItem sound = GetComponent<tk2dUISoundItem>();

@@ -119,7 +119,7 @@ namespace UnityEngine
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb == null || mb.awoken) return;
             mb.awoken = true;
-            Call(mb, "Awake", null, false);
+            Call(mb, "Awake", null);
         }
 
         internal static void WakeUp(GameObject go)
@@ -131,7 +131,7 @@ namespace UnityEngine
 
         internal static void SendToHierarchy(GameObject go, string message)
         {
-            Send(go, message, null, false);
+            Send(go, message, null);
             foreach (Transform t in go.transform.children.ToArray()) SendToHierarchy(t.gameObject, message);
         }
 
@@ -151,10 +151,10 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message on one component; exceptions are logged as Unity logs them.</summary>
-        internal static bool Call(Component c, string name, object value, bool hasValue)
+        internal static void Call(Component c, string name, object value)
         {
             MethodInfo m = FindMethod(c.GetType(), name);
-            if (m == null) return false;
+            if (m == null) return;
             try
             {
                 m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null);
@@ -164,15 +164,14 @@ namespace UnityEngine
                 Errors.Add(e.InnerException);
                 Print("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + c.GetType().Name + "." + name + ")");
             }
-            return true;
         }
 
-        internal static void Send(GameObject go, string name, object value, bool hasValue)
+        internal static void Send(GameObject go, string name, object value)
         {
             if (go.isPrefab) return;
             foreach (Component c in go.components.ToArray())
             {
-                if (c && c is MonoBehaviour) Call(c, name, value, hasValue);
+                if (c && c is MonoBehaviour) Call(c, name, value);
             }
         }
 
@@ -284,7 +283,7 @@ namespace UnityEngine
         {
             if (go.destroyed) return;
             foreach (Transform t in go.transform.children.ToArray()) Kill(t.gameObject);
-            if (go.activeInHierarchy) Send(go, "OnDisable", null, false);
+            if (go.activeInHierarchy) Send(go, "OnDisable", null);
             go.destroyed = true;
             foreach (Component c in go.components) c.destroyed = true;
         }
@@ -315,13 +314,12 @@ namespace UnityEngine
             mb.invokes.Add(new Timer { method = method, due = Time.time + time, repeat = repeat });
         }
 
-        internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine)
+        internal static void StartRoutine(MonoBehaviour mb, IEnumerator routine)
         {
             Routine r = new Routine();
             r.stack.Push(routine);
             mb.routines.Add(r);
             if (!Advance(r)) mb.routines.Remove(r);
-            return new Coroutine();
         }
 
         /// <summary>Runs a coroutine to its next wait; false once it has ended.</summary>
@@ -345,7 +343,7 @@ namespace UnityEngine
             {
                 if (!mb || !mb.invokes.Contains(t) || Time.time < t.due) continue;
                 if (t.repeat >= 0) t.due += Math.Max(t.repeat, FrameTime); else mb.invokes.Remove(t);
-                Call(mb, t.method, null, false);
+                Call(mb, t.method, null);
             }
             foreach (Routine r in mb.routines.ToArray())
             {
@@ -374,18 +372,18 @@ namespace UnityEngine
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour mb in live)
             {
-                if (mb && mb.enabled && !mb.started && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null, false); }
+                if (mb && mb.enabled && !mb.started && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null); }
             }
             foreach (MonoBehaviour mb in live)
             {
-                if (mb && mb.enabled && mb.started && mb.gameObject.activeInHierarchy) Call(mb, "Update", null, false);
+                if (mb && mb.enabled && mb.started && mb.gameObject.activeInHierarchy) Call(mb, "Update", null);
             }
             foreach (MonoBehaviour mb in live) if (mb && mb.gameObject.activeInHierarchy) RunTimers(mb);
             FrameHook?.Invoke(Time.deltaTime, Time.unscaledDeltaTime);
             Physics2D.Triggers(touching);
             foreach (MonoBehaviour mb in live)
             {
-                if (mb && mb.enabled && mb.started && mb.gameObject.activeInHierarchy) Call(mb, "LateUpdate", null, false);
+                if (mb && mb.enabled && mb.started && mb.gameObject.activeInHierarchy) Call(mb, "LateUpdate", null);
             }
             foreach (KeyValuePair<Object, float> d in doomed.ToArray())
             {

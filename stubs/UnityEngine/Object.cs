@@ -134,8 +134,8 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named method, public or not, on every component of this object.</summary>
-        public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false); }
-        public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true); }
+        public void SendMessage(string methodName) { Engine.Send(this, methodName, null); }
+        public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value); }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
@@ -266,19 +266,17 @@ namespace UnityEngine
         public void CancelInvoke() { invokes.Clear(); }
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
+        public void StartCoroutine(IEnumerator routine) { Engine.StartRoutine(this, routine); }
+        public void StartCoroutine(string methodName) { StartCoroutine(methodName, null); }
+        public void StartCoroutine(string methodName, object value)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName);
             object r = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            return StartCoroutine((IEnumerator)r);
+            StartCoroutine((IEnumerator)r);
         }
 
         public static void print(object message) { Debug.Log(message); }
     }
-
-    public sealed class Coroutine { }
 
     public class YieldInstruction { }
 
