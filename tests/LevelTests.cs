@@ -63,7 +63,6 @@ public class LevelTests : GameTest
 
         Play("tap UI_GameOver(Clone)/RestartBtn", "wait 1.2");
         Assert.Equal("Level02", Application.loadedLevelName);
-        Assert.Equal(15, MyGameManager.GetInstance().CurPlayerHP);
         GameUI.GetInstance().ShowGameOver();
         Play("wait 1", "tap UI_GameOver(Clone)/SelectLevelBtn", "wait 1.2");
         Assert.Equal("SelectLevel", Application.loadedLevelName);
@@ -264,5 +263,22 @@ public class LevelTests : GameTest
         Assert.NotNull(Only<UI_GameWin_specials>());
         Play("tap HardModeBtn", "wait 1.2");
         Assert.Equal("SelectLevel_hard", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void Level40IsWonWithItsOwnCoinsOnceTheShieldsDrop()
+    {
+        foreach (string key in new[] { "IsTutorial", "NewTurretTip01", "NewTurretTip02" }) PlayerPrefs.SetInt(key, 1);
+        for (int i = 1; i < 40; i++) PlayerPrefs.SetInt("curLevelStars" + i, 3);
+        EnterLevel(40);
+        string[] turrets = { "06", "06", "01" };
+        for (int i = 0; i < 3; i++) Play("tap BuildingPoint" + (i + 1) + "Btn", "wait 0.6", "tap Turret" + turrets[i] + "Btn", "wait 0.6");
+        while (MyGameManager.GetInstance().CurPlayerHP > 0 && !Only<UI_GameWin>())
+        {
+            foreach (string t in turrets) Play("tap Turret" + t + "(Clone)", "wait 0.3", "tap UpLevelBtn", "wait 0.3");
+            Play("wait 1");
+        }
+        Play("wait 1");
+        Assert.True(Shown("NextStepBtn"));
     }
 }

@@ -44,17 +44,28 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void AnInvincibleEnemyTakesNoDamageAndTurretsHoldFire()
+    public void AShieldEnemyTakesNoHitWhileItsShieldIsUpAndTurretsFireWhenItDrops()
     {
+        PlayerPrefs.SetInt("IsTutorial", 1);
         EnterLevel(12);
-        Enemy shield = SpawnEnemy(5, -1, -0.5f);
+        Play("tap BuildingPoint1Btn", "wait 0.6", "tap Turret01Btn", "wait 0.6");
+        Enemy shield = SpawnEnemy(5, -4, 2.5f);
+        Invincible invincible = shield.GetComponentInChildren<Invincible>();
+        Play("wait 3.1");
+        Assert.True(invincible.isInvincible);
         shield.BeHited(1000, Bullet.BulletType.Bullet01);
-        Assert.True(shield.isLive);
         Assert.Equal(shield.maxHp, shield.curHp);
 
-        shield.GetComponentInChildren<Invincible>().isInvincible = false;
-        shield.BeHited(50, Bullet.BulletType.Bullet01);
-        Assert.Equal(shield.maxHp - 50, shield.curHp);
+        shield.transform.parent.position = new Vector3(0.5f, -0.5f, 0);
+        Play("wait 0.6");
+        Assert.True(invincible.isInvincible);
+        Assert.Null(Only<Bullet>());
+        Play("wait 0.8");
+        Assert.False(invincible.isInvincible);
+        Assert.True(shield.curHp < shield.maxHp);
+        shield.BeHited(shield.maxHp, Bullet.BulletType.Bullet01);
+        Play("wait 0.1");
+        Assert.False(shield);
     }
 
     [Fact]
