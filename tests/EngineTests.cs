@@ -27,6 +27,18 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void LoadingIntoALevelAsksForAnInterstitialAndBringsTheCameraBack()
+    {
+        MyGameManager.GetInstance().CurLevel = 5;
+        Play("scene Loading");
+        Assert.Contains("ad: interstitial", Output);
+        Assert.False(Camera.main.enabled);
+        Assert.Null(Host.Find("sceneMask"));
+        Play("wait 0.6");
+        Assert.True(Camera.main.enabled);
+    }
+
+    [Fact]
     public void AnUnknownSceneIsReportedAndTheSceneStays()
     {
         Play("scene Conver", "scene Nowhere");

@@ -141,6 +141,8 @@ public static partial class Scenes
         info.completeness = Text("completeness", info.transform, "", -2, 0);
         info.extraCoins = Text("extraCoins", info.transform, "", 2, 0);
         info.coinsSp = Sprite("coinsSp", info.transform, 1.5f, 0).gameObject;
+        PressGetAchieve getAchieve = Obj("getAchieve", go.transform, 3, 2.3f).AddComponent<PressGetAchieve>();
+        getAchieve.zuan = Sprite("zuan", getAchieve.transform).gameObject;
         for (int i = 1; i <= 6; i++)
         {
             ExtraValue_turret bar = Obj("ExtraValue_turret" + i.ToString("D2"), go.transform, -2.5f + (i - 1), 0).AddComponent<ExtraValue_turret>();

@@ -40,6 +40,7 @@ public static partial class Scenes
         loading.dots = Dots(go.transform, 3);
         loading.zhaYan = Animator(Obj("zhaYan", go.transform));
         Text("loadingText", go.transform, "Loading");
+        if (isLoadGame) go.AddComponent<LoadAd>().sceneMask = Sprite("sceneMask", null).gameObject;
     }
 
     static void LoadingNew()
@@ -56,6 +57,9 @@ public static partial class Scenes
         GameObject ui = Obj("Conver");
         ui.AddComponent<UI_Conver>();
         Button("PlayBtn", ui.transform, 0, -0.5f, ui, "PressPlayBtn").gameObject.AddComponent<ScaleTool>();
+        ShakeAc title = Sprite("title", ui.transform, 0, 1.5f).gameObject.AddComponent<ShakeAc>();
+        title.shakeType = ShakeAc.ShakeType.ShakeRotation;
+        title.targetVextor = new Vector3(0, 0, 10);
         Button("HelpBtn", ui.transform, -2, -2.5f, ui, "PressHelpBtn");
         Button("AchieveBtn", ui.transform, -1, -2.5f, ui, "PressAchieveBtn");
         Button("ShareBtn", ui.transform, 0, -2.5f, ui, "PressShareBtn");

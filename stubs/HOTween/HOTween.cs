@@ -116,7 +116,9 @@ namespace Holoville.HOTween
             float t = elapsed - p.delay;
             if (shake)
             {
-                if (t >= duration) { Apply(from); return true; }
+                int round = duration > 0 ? (int)(t / duration) : int.MaxValue;
+                if (p.loops >= 0 && round >= Math.Max(p.loops, 1)) { Apply(from); return true; }
+                t -= round * duration;
                 float wave = (float)Math.Sin(2 * Math.PI * t / Math.Max(shakePeriod, 0.001f)) * shakeAmplitude * (1f - t / duration);
                 Apply(Add(from, p.value, wave));
                 return false;
@@ -175,7 +177,7 @@ namespace Holoville.HOTween
             return t;
         }
 
-        /// <summary>Shakes the property about where it was by parms' value times amplitude, and leaves it there.</summary>
+        /// <summary>Shakes the property about where it was by parms' value times amplitude, once a loop, and leaves it there.</summary>
         public static Tweener Shake(object target, float duration, TweenParms parms, float amplitude, float period)
         {
             Tweener t = To(target, duration, parms);
