@@ -63,6 +63,7 @@ public class LevelTests : GameTest
 
         Play("tap UI_GameOver(Clone)/RestartBtn", "wait 1.2");
         Assert.Equal("Level02", Application.loadedLevelName);
+        Assert.Equal(15, MyGameManager.GetInstance().CurPlayerHP);
         GameUI.GetInstance().ShowGameOver();
         Play("wait 1", "tap UI_GameOver(Clone)/SelectLevelBtn", "wait 1.2");
         Assert.Equal("SelectLevel", Application.loadedLevelName);
