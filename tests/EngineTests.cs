@@ -16,26 +16,20 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void LoadingScreenLoadsTheLevelAfterASecondEvenFromAPause()
+    public void LoadingScreenAsksForAnInterstitialThenLoadsTheLevelAfterASecondEvenFromAPause()
     {
         MyGameManager.GetInstance().CurLevel = 5;
         Time.timeScale = 0;
-        Play("scene Loading", "wait 0.9");
-        Assert.Equal("Loading", Application.loadedLevelName);
-        Play("wait 0.2");
-        Assert.Equal("Level05", Application.loadedLevelName);
-    }
-
-    [Fact]
-    public void LoadingIntoALevelAsksForAnInterstitialAndBringsTheCameraBack()
-    {
-        MyGameManager.GetInstance().CurLevel = 5;
         Play("scene Loading");
         Assert.Contains("ad: interstitial", Output);
         Assert.False(Camera.main.enabled);
         Assert.Null(Host.Find("sceneMask"));
         Play("wait 0.6");
         Assert.True(Camera.main.enabled);
+        Play("wait 0.3");
+        Assert.Equal("Loading", Application.loadedLevelName);
+        Play("wait 0.2");
+        Assert.Equal("Level05", Application.loadedLevelName);
     }
 
     [Fact]

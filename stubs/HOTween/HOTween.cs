@@ -114,17 +114,16 @@ namespace Holoville.HOTween
             if (elapsed < p.delay) return false;
             if (!started) Startup();
             float t = elapsed - p.delay;
+            int loop = duration > 0 ? (int)(t / duration) : int.MaxValue;
+            bool done = p.loops >= 0 && loop >= Math.Max(p.loops, 1);
             if (shake)
             {
-                int round = duration > 0 ? (int)(t / duration) : int.MaxValue;
-                if (p.loops >= 0 && round >= Math.Max(p.loops, 1)) { Apply(from); return true; }
-                t -= round * duration;
+                if (done) { Apply(from); return true; }
+                t -= loop * duration;
                 float wave = (float)Math.Sin(2 * Math.PI * t / Math.Max(shakePeriod, 0.001f)) * shakeAmplitude * (1f - t / duration);
                 Apply(Add(from, p.value, wave));
                 return false;
             }
-            int loop = duration > 0 ? (int)(t / duration) : int.MaxValue;
-            bool done = p.loops >= 0 && loop >= Math.Max(p.loops, 1);
             if (done) loop = Math.Max(p.loops, 1) - 1;
             float u = done || duration <= 0 ? 1f : (t - loop * duration) / duration;
             bool back = (p.loopType == LoopType.Yoyo || p.loopType == LoopType.YoyoInverse) && loop % 2 == 1;
