@@ -163,9 +163,6 @@ public static partial class Scenes
         win.mark = Sprite("mark", bg);
         win.zuan = Sprite("zuan", bg).gameObject;
         win.stars = new[] { Sprite("star1", bg, -0.6f, 1), Sprite("star2", bg, 0, 1), Sprite("star3", bg, 0.6f, 1) };
-        GameObject sparkle = Obj("starShan", bg, 0.9f, 1.2f);
-        sparkle.AddComponent<SpriteRenderer>();
-        sparkle.AddComponent<StarShanAndZuan>();
         win.ani = Animator(Sprite("winAni", bg).gameObject, "win");
         win.yanhua01 = Animator(Sprite("yanhua01", bg).gameObject, "yanhua");
         win.yanhua02 = Animator(Sprite("yanhua02", bg).gameObject, "yanhua");

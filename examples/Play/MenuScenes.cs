@@ -143,6 +143,9 @@ public static partial class Scenes
         info.coinsSp = Sprite("coinsSp", info.transform, 1.5f, 0).gameObject;
         PressGetAchieve getAchieve = Obj("getAchieve", go.transform, 3, 2.3f).AddComponent<PressGetAchieve>();
         getAchieve.zuan = Sprite("zuan", getAchieve.transform).gameObject;
+        GameObject sparkle = Obj("starShan", getAchieve.transform, 0.3f, 0.3f);
+        sparkle.AddComponent<SpriteRenderer>();
+        sparkle.AddComponent<StarShanAndZuan>();
         for (int i = 1; i <= 6; i++)
         {
             ExtraValue_turret bar = Obj("ExtraValue_turret" + i.ToString("D2"), go.transform, -2.5f + (i - 1), 0).AddComponent<ExtraValue_turret>();
