@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -36,9 +37,9 @@ public sealed class EnemyDataManager {
 
         EnemyData_Config config = new EnemyData_Config();
         config.AnotherName = root.GetValue(path + "anotherName");
-        config.Hp = float.Parse(root.GetValue(path + "hp"));
-        config.MoveSpeed = float.Parse(root.GetValue(path + "moveSpeed"));
-        config.AttackValue = float.Parse(root.GetValue(path + "attackValue"));
+        config.Hp = float.Parse(root.GetValue(path + "hp"), CultureInfo.InvariantCulture);
+        config.MoveSpeed = float.Parse(root.GetValue(path + "moveSpeed"), CultureInfo.InvariantCulture);
+        config.AttackValue = float.Parse(root.GetValue(path + "attackValue"), CultureInfo.InvariantCulture);
         config.Coin = int.Parse(root.GetValue(path + "coin"));
 
         return config;

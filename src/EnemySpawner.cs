@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -54,8 +55,9 @@ public class EnemySpawner : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Input.GetMouseButtonDown (0)) {
-			// Any tap switches the game to double speed; it is never set back here.
+		if (Input.GetMouseButtonDown (0) && Time.timeScale > 0) {
+			// Any tap while the game runs switches it to double speed; it is never set back here.
+			// A paused game (game over, pause screen) stays paused.
 			Time.timeScale = 2f;		
 		}
 	}
@@ -104,7 +106,7 @@ public class EnemySpawner : MonoBehaviour {
 			SpawnData _spawnData = new SpawnData();
 			_spawnData.Wave = int.Parse(waveStr);
 			_spawnData.EnemyName = enemyName;
-			_spawnData.WaitTime = float.Parse(waitTimeStr);
+			_spawnData.WaitTime = float.Parse(waitTimeStr, CultureInfo.InvariantCulture);
 			// Rows must be sorted by wave and waves numbered without gaps; a new wave number only
 			// adds one list, so rows 1,1,3 put wave 3 into list 2.
 			if(_spawnData.Wave != leftLength){

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections.Generic;
 
 
@@ -92,8 +93,8 @@ public class EnemySpawner02 : MonoBehaviour {
 		XMLNode xml = parser.Parse (XMLData_text());
 		XMLNodeList xnList = xml.GetNodeList("ROOT>0>table");
 		int length = xnList.Count;
-		// Reading starts at row 6, so the first six table rows are never loaded.
-		for(int i = 6; i < length; i++)
+		// Rows 0 to 6 hold the turret levels and the coins, so the waves start at row 7.
+		for(int i = 7; i < length; i++)
 		{
 			string waveStr = xml.GetValue("ROOT>0>table>"+ i +">@wave");
 			string enemyName = xml.GetValue("ROOT>0>table>"+ i +">@enemyName");
@@ -103,9 +104,9 @@ public class EnemySpawner02 : MonoBehaviour {
 			SpawnData _spawnData = new SpawnData();
 			_spawnData.Wave = int.Parse(waveStr);
 			_spawnData.EnemyName = enemyName;
-			_spawnData.WaitTime = float.Parse(waitTimeStr);
+			_spawnData.WaitTime = float.Parse(waitTimeStr, CultureInfo.InvariantCulture);
 			_spawnData.Count = int.Parse(countStr);
-			_spawnData.Frequency = float.Parse(frequencyStr);
+			_spawnData.Frequency = float.Parse(frequencyStr, CultureInfo.InvariantCulture);
 			spawnDataList.Add(_spawnData);
 		}
 		

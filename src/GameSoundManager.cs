@@ -109,7 +109,7 @@ public class GameSoundManager {
     /// <param name="types"></param>
     public void PlayEnemyDieSound(int index,EnemySoundType types) {
         if (types == EnemySoundType.Die) {
-            AudioController.Play("enemyDieSound");
+            PlaySound("enemyDieSound");
         }
         else if (types == EnemySoundType.BeHited) {
 
@@ -121,7 +121,8 @@ public class GameSoundManager {
     /// </summary>
     /// <param name="turretId"></param>
     public void PlayTurretShootSound(int turretId) {
-        // The id is appended as is, so turret 3 plays "turretShootSound3".
-        AudioController.Play("turretShootSound" + turretId);
+        // The id is appended as is, so turret 3 plays "turretShootSound3". Like every sound
+        // effect it plays only while IsSoundOn is true.
+        PlaySound("turretShootSound" + turretId);
     }
 }

@@ -93,6 +93,7 @@ public class GameUI : MonoBehaviour {
         {
             bloodStrip = GameObject.FindGameObjectWithTag("bloodStrip").transform;
         }
+        bloodStripOldPosition = bloodStrip.localPosition;
         if (PlayerPrefs.GetInt("removeAd", 0) == 1)
         {
             GameObject.FindGameObjectWithTag("MoreGamesBtn").transform.localPosition = new Vector3(1.5f, -2.15f, 0);

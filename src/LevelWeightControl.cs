@@ -216,7 +216,9 @@ public class LevelWeightControl : MonoBehaviour {
                 }
                 
                 // Plays a random laugh almost at once and then every 10 s. It is cancelled when
-                // any page other than 5 is reached.
+                // any page other than 5 is reached, and restarted rather than doubled when the
+                // -10 case plays the music from MoveComplete and again from Awake.
+                CancelInvoke("RandomPlayLaugth");
                 InvokeRepeating("RandomPlayLaugth", 0.00001f, 10f);
 
                 if (AudioController.IsPlaying("menuBgm")) {

@@ -111,8 +111,8 @@ public class MoreGames : MonoBehaviour {
         // cycling while the game is paused.
         HOTween.To(transform, time, new TweenParms().Prop("localScale", Vector3.one).OnComplete(FreshData).UpdateType(UpdateType.TimeScaleIndependentUpdate));
 
-        // Icons are shuffled only when there are more icons than buttons. Otherwise the addresses
-        // stay unset.
+        // Icons are shuffled only when there are more icons than buttons. Otherwise the buttons
+        // keep their icons and each opens the address of its own index.
         if (gameIconCount > length01)
         {
             if (type == SwitchType.SwitchRandom)
@@ -137,6 +137,13 @@ public class MoreGames : MonoBehaviour {
             else if (type == SwitchType.SwitchSequence)
             {
 
+            }
+        }
+        else
+        {
+            for (int i = 0; i < gameIconCount; i++)
+            {
+                curAdresses[i] = adresses[i];
             }
         }
     }

@@ -103,6 +103,10 @@ public class SelectLevel_hardMode : MonoBehaviour {
 
 	public void Show_activeAni(){
 
+		// The pulse and eye loops of an earlier run are killed, so the reset pose holds and no
+		// second loop stacks on them.
+		HOTween.Kill(hardModeBtn.transform);
+		HOTween.Kill(ghostEye.GetComponent<tk2dSprite>());
 		InitData();
 		
 		//hill 动画

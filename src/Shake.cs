@@ -11,15 +11,19 @@ public class Shake : MonoBehaviour
 		Debug.Log(splits.Length);
 		Debug.Log(splits[0].position);
 		Debug.Log(splits[splits.Length - 1].position);
+		this.restPositions = new Vector3[this.rageSpline.GetPointCount()];
+		for (int i = 0; i < this.restPositions.Length; i++)
+		{
+			this.restPositions[i] = this.rageSpline.GetPosition(i);
+		}
 	}
 
 	private void Update()
 	{
 		for (int i = 0; i < this.rageSpline.GetPointCount(); i++)
 		{
-			// Reads the already-shaken position, so offsets accumulate and points drift over
-			// frames instead of returning to rest.
-			Vector3 position = this.rageSpline.GetPosition(i);
+			// Each frame shakes from the rest position kept in Awake, so points stay around it.
+			Vector3 position = this.restPositions[i];
 			// Half the size each way, e.g. shakeSize.x = 2 gives -1 to 1.
 			Vector3 b = new Vector3(UnityEngine.Random.Range(-0.5f * this.shakeSize.x, 0.5f * this.shakeSize.x), UnityEngine.Random.Range(-0.5f * this.shakeSize.y, 0.5f * this.shakeSize.y), 0f);
 			this.rageSpline.SetPoint(i, position + b);
@@ -32,4 +36,6 @@ public class Shake : MonoBehaviour
 	public Vector2 shakeSize;
 
 	private RageSpline temp;
+
+	private Vector3[] restPositions;
 }

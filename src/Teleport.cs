@@ -26,6 +26,9 @@ public class Teleport : MonoBehaviour {
 		// With maxHp 100 and scale 0.5, teleporting begins below 50 health.
 		remainBlood2Teleport = enemy.maxHp * remainBloodScale2Teleport;
 		InvokeRepeating ("ActiveTeleport", 0.5f, teleportFrequency);
+		// Marked active like Update does, so the first Update cancels it while health is at or
+		// above the threshold, and no second repeat is added once health drops.
+		teleportIsActive = true;
 	}
 	
 	// Update is called once per frame

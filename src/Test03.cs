@@ -90,7 +90,7 @@ public class Test03 : MonoBehaviour {
 		pastTime += Time.deltaTime;
 		// One bullet every 0.5 seconds; pastTime resets to zero, dropping any overshoot.
 		if(pastTime >= jianGeShiJian){
-			GameObject tempObj = Instantiate(ziDan) as GameObject;
+			GameObject tempObj = Instantiate(ziDan , transform.position , Quaternion.identity) as GameObject;
 			Transform tempTransform = transform;
 			tempObj.GetComponent<Bullet>().CurUp = tempTransform.up;
 			pastTime = 0;

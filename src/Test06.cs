@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System;
 
 public class Test06 : MonoBehaviour {
@@ -52,9 +53,9 @@ public class Test06 : MonoBehaviour {
 			SpawnData data = new SpawnData ();
 			data.Wave = System.Int32.Parse(waveNum);
 			data.EnemyName = enemyName;
-			data.WaitTime = System.Single.Parse(waitTime);
+			data.WaitTime = System.Single.Parse(waitTime, CultureInfo.InvariantCulture);
 			data.Count = int.Parse(count);
-			data.Frequency = System.Single.Parse (frequency);
+			data.Frequency = System.Single.Parse (frequency, CultureInfo.InvariantCulture);
 			data.roadIndex = int.Parse (roadIndex);
 			
 			// One spawner instance is created per wave row, parented under this object.

@@ -330,7 +330,7 @@ public class Turret : MonoBehaviour {
 
         // Only colliders on the Enemy layer are returned. Shooting starts once the current target
         // is hit and has no Invincible child, or one that is not invincible.
-        RaycastHit2D[] hitArr = Physics2D.LinecastAll(mTransform.position, mTransform.up * 100f, 1 << LayerMask.NameToLayer("Enemy"));
+        RaycastHit2D[] hitArr = Physics2D.LinecastAll(mTransform.position, mTransform.position + mTransform.up * 100f, 1 << LayerMask.NameToLayer("Enemy"));
 
         int count2 = hitArr.Length;
 

@@ -56,7 +56,7 @@ public class Turret01 : TurretBase
     {
         CurLevel++;
         TurretData_Config config = TurretDataManager.GetInstance().TurretData("Turret01", CurLevel);
-        
+        ShootSpeed = config.ShootSpeed;
     }
 
     public override void RotateTo()
@@ -85,7 +85,7 @@ public class Turret01 : TurretBase
 
         // The single linecast returns the nearest enemy collider. Another enemy in front of the
         // target therefore keeps firing from starting.
-        RaycastHit2D hitEnemy = Physics2D.Linecast(mTransform.position, mTransform.up * 8f, 1 << LayerMask.NameToLayer("Enemy"));
+        RaycastHit2D hitEnemy = Physics2D.Linecast(mTransform.position, mTransform.position + mTransform.up * 8f, 1 << LayerMask.NameToLayer("Enemy"));
 
         Collider2D hitEneme = hitEnemy.collider;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -56,13 +57,13 @@ public sealed class TurretDataManager {
 
             TurretData_Config config = new TurretData_Config();
 
-            // Parsing uses the current culture's number format. A missing or malformed attribute
-            // throws.
+            // Numbers are read in the data files' invariant format, whatever the device's culture.
+            // A missing or malformed attribute throws.
             config.Level  = int.Parse(level);
-            config.AttackValue = float.Parse(attackVlaue);
-            config.ShootSpeed = float.Parse(shootSpeed);
-            config.AttackScope = float.Parse(attackScope);
-            config.BulletSpeed = float.Parse(bulletSpeed);
+            config.AttackValue = float.Parse(attackVlaue, CultureInfo.InvariantCulture);
+            config.ShootSpeed = float.Parse(shootSpeed, CultureInfo.InvariantCulture);
+            config.AttackScope = float.Parse(attackScope, CultureInfo.InvariantCulture);
+            config.BulletSpeed = float.Parse(bulletSpeed, CultureInfo.InvariantCulture);
             config.CostValue = int.Parse(costValue);
             config.SellPrice = int.Parse(sellPrice);
 

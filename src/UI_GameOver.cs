@@ -43,13 +43,13 @@ public class UI_GameOver : MonoBehaviour {
 
 		if(MyGameManager.GetInstance().HaveNewAchieveNotGet())
 		{
-			// Incremental loop grows the mark by 1.1 per unit on each cycle, without bound, while
-			// a new achievement is unclaimed.
+			// The mark pulses between its scale and 1.1, as on the win screen, while a new
+			// achievement is unclaimed.
 			HOTween.To(mark.transform, 0.5f,
 				new TweenParms()
 				.Prop("localScale", Vector3.one * 1.1f)
 				.Ease(EaseType.Linear)
-				.Loops(-1,LoopType.Incremental)
+				.Loops(-1,LoopType.YoyoInverse)
 				.UpdateType(UpdateType.TimeScaleIndependentUpdate)
 				);
 			// Time-scale independent because the game may be paused or slowed when this screen

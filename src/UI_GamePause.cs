@@ -32,6 +32,7 @@ public class UI_GamePause : MonoBehaviour {
 			);
 		MyGameManager.GetInstance().DesoryHouseAd();
 		Destroy(moreGame01);
+		MoveRight();
 	}
 	
 	/// <summary>

@@ -56,8 +56,9 @@ public class UI_SelectLevel : MonoBehaviour {
 
 	void Update(){
 
-		// Saves the music position each frame so the normal menu music can resume from it.
-		if(AudioController.GetCurrentMusic() != null)
+		// Saves the menu music position each frame so the normal menu music can resume from it;
+		// the hard-mode track leaves it alone.
+		if(AudioController.GetCurrentMusic() != null && AudioController.IsPlaying("menuBgm"))
 		GameSoundManager.GetInstance().menuBgmCurTime = AudioController.GetCurrentMusic().audioTime;
 	}
 	
