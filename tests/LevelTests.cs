@@ -52,14 +52,18 @@ public class LevelTests : GameTest
         EnterLevel(2);
         EnemyEndPoint house = Only<EnemyEndPoint>();
         Play("wait 30");
-        Assert.True(MyGameManager.GetInstance().CurPlayerHP < 15);
+        float hp = MyGameManager.GetInstance().CurPlayerHP;
+        Assert.True(hp < 15);
         Assert.Equal("house02", house.houseSp.CurrentSpriteName);
+        Assert.Equal(1 - 1.8f * (1 - hp / 15), Find<tk2dSprite>("bloodStrip").transform.localPosition.x, 3);
         Play("wait 40");
         Assert.Equal(0, MyGameManager.GetInstance().CurPlayerHP);
         Assert.Equal("house04", house.houseSp.CurrentSpriteName);
         Assert.NotNull(Only<UI_GameOver>());
         Assert.Equal("Level1-2", Find<tk2dTextMesh>("loseLevel").text);
         Assert.Equal(0, Time.timeScale);
+        Play("wait 1.5");
+        Assert.InRange(Find<tk2dSprite>("UI_GameOver(Clone)/mark").transform.localScale.x, 1f, 1.1f);
 
         Play("tap UI_GameOver(Clone)/RestartBtn", "wait 1.2");
         Assert.Equal("Level02", Application.loadedLevelName);
@@ -180,12 +184,14 @@ public class LevelTests : GameTest
         EnterLevel(12);
         MyGameManager.GetInstance().CurCoins = 5000;
         Play("tap BuildingPoint1Btn", "wait 0.6", "tap Turret04Btn");
+        MyGameManager.GetInstance().IsSoundOn = false;
         Enemy a = SpawnEnemy(1, 0, -0.2f);
         Enemy b = SpawnEnemy(1, 0, 0.4f);
         Play("wait 1.5");
         Assert.True(a.curHp < a.maxHp);
         Assert.True(b.curHp < b.maxHp);
         Assert.True(Only<Turret>().tts.dimensions.y >= 0);
+        Assert.DoesNotContain("turretShootSound", Output);
     }
 
     [Fact]
@@ -213,6 +219,9 @@ public class LevelTests : GameTest
         ghost.SetPath(1);
         Play("wait 0.1");
         float pos = ghost.followSpline.Position;
+        Play("wait 0.6");
+        Assert.True(ghost.followSpline.Position - pos < 0.4f);
+        pos = ghost.followSpline.Position;
         ghost.BeHited(ghost.maxHp * 0.6f, Bullet.BulletType.Bullet01);
         Play("wait 0.2");
         Assert.True(ghost.followSpline.Position - pos > 0.4f);
@@ -264,6 +273,15 @@ public class LevelTests : GameTest
         Assert.NotNull(Only<UI_GameWin_specials>());
         Play("tap HardModeBtn", "wait 1.2");
         Assert.Equal("SelectLevel_hard", Application.loadedLevelName);
+
+        EnterLevel(40);
+        GameUI.GetInstance().SendMessage("ShowGameWin");
+        Play("wait 1");
+        Play("tap SelectLevelBtn", "wait 2");
+        Assert.Equal("dot_on", Find<Dots>("Dots").dots[4].CurrentSpriteName);
+        int laughs = Output.Split("hardSelectLaugh").Length;
+        Play("wait 10");
+        Assert.Equal(laughs + 1, Output.Split("hardSelectLaugh").Length);
     }
 
     [Fact]

@@ -32,6 +32,11 @@ public class PluginTests : GameTest
         Assert.Equal(26f, level3.AttackValue);
         Assert.Equal(120, level3.CostValue);
         Assert.Null(TurretDataManager.GetInstance().TurretData("Turret01", 7));
+
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { Assert.Equal(0.7f, TurretDataManager.GetInstance().TurretData("Turret01", 3).ShootSpeed); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

@@ -22,6 +22,10 @@ public class RuleTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt(MyGameData.turret03KillNumsStr));
         Assert.True(PlayerPrefs.HasKey("AchieveItem48"));
         Assert.Equal(1, Output.Split("enemyDieSound").Length - 1);
+
+        m.IsSoundOn = false;
+        SpawnEnemy(1, 0, 0).BeHited(1000, Bullet.BulletType.Bullet03);
+        Assert.Equal(1, Output.Split("enemyDieSound").Length - 1);
     }
 
     [Fact]
