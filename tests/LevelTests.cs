@@ -276,8 +276,7 @@ public class LevelTests : GameTest
 
         EnterLevel(40);
         GameUI.GetInstance().SendMessage("ShowGameWin");
-        Play("wait 1");
-        Play("tap SelectLevelBtn", "wait 2");
+        Play("wait 1", "tap SelectLevelBtn", "wait 2");
         Assert.Equal("dot_on", Find<Dots>("Dots").dots[4].CurrentSpriteName);
         int laughs = Output.Split("hardSelectLaugh").Length;
         Play("wait 10");
