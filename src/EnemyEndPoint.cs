@@ -44,7 +44,7 @@ public class EnemyEndPoint : MonoBehaviour {
 			GameSoundManager.GetInstance().PlaySound("homeHited");
 			// Sprite bands: 9 to 14 health shows house02, 2 to 8 house03, 1 house04; 15 and above
 			// keep the current sprite.
-			if(MyGameManager.GetInstance().CurPlayerHP > 8f && MyGameManager.GetInstance().CurPlayerHP < 15){
+			if(MyGameManager.GetInstance().CurPlayerHP > 8f && MyGameManager.GetInstance().CurPlayerHP < MyGameData.maxPlayerHP){
 				houseSp.SetSprite("house02");
 			}else if(MyGameManager.GetInstance().CurPlayerHP < 9f && MyGameManager.GetInstance().CurPlayerHP > 1f){
 				houseSp.SetSprite("house03");

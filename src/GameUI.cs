@@ -82,7 +82,7 @@ public class GameUI : MonoBehaviour {
             single = this;
 
         //累加到MyGameManager.cs脚本里的 关卡的玩家生命值上 全局函数 CurPlayerHP   
-        MyGameManager.GetInstance().MaxPlayerHP = 15;
+        MyGameManager.GetInstance().MaxPlayerHP = MyGameData.maxPlayerHP;
         MyGameManager.GetInstance().CurPlayerHP = MyGameManager.GetInstance().MaxPlayerHP;
 
         GameSoundManager.GetInstance().PlayBgm(GameSoundManager.BgmType.GameBgm);

@@ -22,7 +22,7 @@ public class Timer : MonoBehaviour {
 		PlayerPrefs.SetInt("playGameConsumeTime" , time) ;
 		// The threshold is 60000 ticks of one each; the HasKey check grants the achievement only
 		// once.
-		if(time >= 60f * 1000f && !PlayerPrefs.HasKey("AchieveItem" + 50))
+		if(time >= MyGameData.playGameAllConsumeTime && !PlayerPrefs.HasKey("AchieveItem" + 50))
 		{
 			PlayerPrefs.SetInt("AchieveItem" + 50 , 1);
 			MyGameManager.GetInstance().isHaveNewAchievement = true;

@@ -385,7 +385,7 @@ public class TurretBtns : MonoBehaviour {
         switch (str)
 	    {
             case "buildTurret01NumStr":
-                if (num >= 100)
+                if (num >= MyGameData.buildTurret01NumAchieve)
                 {
                     if (!PlayerPrefs.HasKey("AchieveItem" + 18))
                     {
@@ -396,7 +396,7 @@ public class TurretBtns : MonoBehaviour {
                 }
                 break;
             case "buildTurret02NumStr":
-                if (num >= 100)
+                if (num >= MyGameData.buildTurret02NumAchieve)
                 {
                     if (!PlayerPrefs.HasKey("AchieveItem" + 19))
                     {
@@ -407,7 +407,7 @@ public class TurretBtns : MonoBehaviour {
                 }
                 break;
             case "buildTurret03NumStr":
-                if (num >= 100)
+                if (num >= MyGameData.buildTurret03NumAchieve)
                 {
                     if (!PlayerPrefs.HasKey("AchieveItem" + 20))
                     {
@@ -418,7 +418,7 @@ public class TurretBtns : MonoBehaviour {
                 }
                 break;
             case "buildTurret04NumStr":
-                if (num >= 100)
+                if (num >= MyGameData.buildTurret04NumAchieve)
                 {
                     if (!PlayerPrefs.HasKey("AchieveItem" + 21))
                     {
@@ -429,7 +429,7 @@ public class TurretBtns : MonoBehaviour {
                 }
                 break;
             case "buildTurret05NumStr":
-                if (num >= 100)
+                if (num >= MyGameData.buildTurret05NumAchieve)
                 {
                     if (!PlayerPrefs.HasKey("AchieveItem" + 22))
                     {
@@ -440,7 +440,7 @@ public class TurretBtns : MonoBehaviour {
                 }
                 break;
             case "buildTurret06NumStr":
-                if (num >= 100)
+                if (num >= MyGameData.buildTurret06NumAchieve)
                 {
                     if (!PlayerPrefs.HasKey("AchieveItem" + 23))
                     {

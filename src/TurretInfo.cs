@@ -339,7 +339,7 @@ public class TurretInfo : MonoBehaviour {
             turretUpNum++;
             PlayerPrefs.SetInt("upLevelTurretNumStr", turretUpNum);
 
-            if (turretUpNum >= 500)
+            if (turretUpNum >= MyGameData.upLevelTurretNumAchieve01)
             {
                 if(!PlayerPrefs.HasKey("AchieveItem" + 24))
                 {
@@ -348,7 +348,7 @@ public class TurretInfo : MonoBehaviour {
                     Instantiate(haveNewAchieve);
                 }
             }
-            if (turretUpNum >= 1000)
+            if (turretUpNum >= MyGameData.upLevelTurretNumAchieve02)
             {
                 if (!PlayerPrefs.HasKey("AchieveItem" + 25))
                 {
@@ -357,7 +357,7 @@ public class TurretInfo : MonoBehaviour {
                     Instantiate(haveNewAchieve);
                 }
             }
-            if (turretUpNum >= 2500)
+            if (turretUpNum >= MyGameData.upLevelTurretNumAchieve03)
             {
                 if (!PlayerPrefs.HasKey("AchieveItem" + 26))
                 {
@@ -366,7 +366,7 @@ public class TurretInfo : MonoBehaviour {
                     Instantiate(haveNewAchieve);
                 }
             }
-            if (turretUpNum >= 5000)
+            if (turretUpNum >= MyGameData.upLevelTurretNumAchieve04)
             {
                 if (!PlayerPrefs.HasKey("AchieveItem" + 27))
                 {

@@ -60,7 +60,7 @@ public class UI_GameWin : MonoBehaviour {
            
         }
         else if (PlayerPrefs.GetInt("notShowRate") == 1
-            && MyGameManager.GetInstance().CurPlayerHP >= 15.0f)
+            && MyGameManager.GetInstance().CurPlayerHP >= MyGameData.maxPlayerHP)
         {
             Instantiate(this.rate);
         }
@@ -87,7 +87,7 @@ public class UI_GameWin : MonoBehaviour {
 
         // Stars come from remaining health: 15 or more gives three, 8 or less gives one, and
         // anything between gives two. Every win therefore gets at least one star.
-        if (MyGameManager.GetInstance().CurPlayerHP >= 15)
+        if (MyGameManager.GetInstance().CurPlayerHP >= MyGameData.maxPlayerHP)
             ShowStar(3);
         else if (MyGameManager.GetInstance().CurPlayerHP <= 8)
             ShowStar(1);
@@ -272,14 +272,14 @@ public class UI_GameWin : MonoBehaviour {
         // Achievements 37 to 40 compare normal-mode totals against 1500, and 41 to 44 compare
         // hard-mode totals against 2100. Each one also needs the matching chapter to be unlocked.
         if (PlayerPrefs.GetInt("level", 0) >= 10 &&
-            MyGameManager.GetInstance().CompleteScene01Consume_normal >= 1500 &&
+            MyGameManager.GetInstance().CompleteScene01Consume_normal >= MyGameData.scene01BestConsumeTime_normal &&
             !PlayerPrefs.HasKey("AchieveItem"+37))
         {
             PlayerPrefs.SetInt("AchieveItem" + 37, 1);
             MyGameManager.GetInstance().isHaveNewAchievement = true;
         }
         if (PlayerPrefs.GetInt("level", 0) >= 20 &&
-           MyGameManager.GetInstance().CompleteScene02Consume_normal >= 1500 &&
+           MyGameManager.GetInstance().CompleteScene02Consume_normal >= MyGameData.scene02BestConsumeTime_normal &&
            !PlayerPrefs.HasKey("AchieveItem" + 38))
         {
             PlayerPrefs.SetInt("AchieveItem" + 38, 1);
@@ -287,7 +287,7 @@ public class UI_GameWin : MonoBehaviour {
         }
 
         if (PlayerPrefs.GetInt("level", 0) >= 30 &&
-           MyGameManager.GetInstance().CompleteScene03Consume_normal >= 1500 &&
+           MyGameManager.GetInstance().CompleteScene03Consume_normal >= MyGameData.scene03BestConsumeTime_normal &&
            !PlayerPrefs.HasKey("AchieveItem" + 39))
         {
             PlayerPrefs.SetInt("AchieveItem" + 39, 1);
@@ -295,7 +295,7 @@ public class UI_GameWin : MonoBehaviour {
         }
 
         if (PlayerPrefs.GetInt("level", 0) >= 40 &&
-           MyGameManager.GetInstance().CompleteScene04Consume_normal >= 1500 &&
+           MyGameManager.GetInstance().CompleteScene04Consume_normal >= MyGameData.scene04BestConsumeTime_normal &&
            !PlayerPrefs.HasKey("AchieveItem" + 40))
         {
             PlayerPrefs.SetInt("AchieveItem" + 40, 1);
@@ -303,14 +303,14 @@ public class UI_GameWin : MonoBehaviour {
         }
 
         if (PlayerPrefs.GetInt("level", 0) >= 50 &&
-          MyGameManager.GetInstance().CompleteScene01Consume_hard >= 2100 &&
+          MyGameManager.GetInstance().CompleteScene01Consume_hard >= MyGameData.scene01BestConsumeTime_hard &&
           !PlayerPrefs.HasKey("AchieveItem" + 41))
         {
             PlayerPrefs.SetInt("AchieveItem" + 41, 1);
             MyGameManager.GetInstance().isHaveNewAchievement = true;
         }
         if (PlayerPrefs.GetInt("level", 0) >= 60 &&
-          MyGameManager.GetInstance().CompleteScene02Consume_hard >= 2100 &&
+          MyGameManager.GetInstance().CompleteScene02Consume_hard >= MyGameData.scene02BestConsumeTime_hard &&
           !PlayerPrefs.HasKey("AchieveItem" + 42))
         {
             PlayerPrefs.SetInt("AchieveItem" + 42, 1);
@@ -318,7 +318,7 @@ public class UI_GameWin : MonoBehaviour {
         }
 
         if (PlayerPrefs.GetInt("level", 0) >= 70 &&
-          MyGameManager.GetInstance().CompleteScene03Consume_hard >= 2100 &&
+          MyGameManager.GetInstance().CompleteScene03Consume_hard >= MyGameData.scene03BestConsumeTime_hard &&
           !PlayerPrefs.HasKey("AchieveItem" + 43))
         {
             PlayerPrefs.SetInt("AchieveItem" + 43, 1);
@@ -326,7 +326,7 @@ public class UI_GameWin : MonoBehaviour {
         }
 
         if (PlayerPrefs.GetInt("level", 0) >= 80 &&
-           MyGameManager.GetInstance().CompleteScene04Consume_hard >= 2100 &&
+           MyGameManager.GetInstance().CompleteScene04Consume_hard >= MyGameData.scene04BestConsumeTime_hard &&
            !PlayerPrefs.HasKey("AchieveItem" + 44))
         {
             PlayerPrefs.SetInt("AchieveItem" + 44, 1);
@@ -403,7 +403,7 @@ public class UI_GameWin : MonoBehaviour {
             PlayerPrefs.SetInt("curLevelStars"+MyGameManager.GetInstance().CurLevel, num);
         }
         // The totals are summed from the saved stars of each level, the new stars included.
-        if (MyGameManager.GetInstance().AllGetStarNum_normal >= 120)
+        if (MyGameManager.GetInstance().AllGetStarNum_normal >= MyGameData.getStarsNum_normal)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 12))
             {
@@ -411,7 +411,7 @@ public class UI_GameWin : MonoBehaviour {
                 MyGameManager.GetInstance().isHaveNewAchievement = true;
             }
         }
-        if (MyGameManager.GetInstance().AllGetStarNum_hard >= 120)
+        if (MyGameManager.GetInstance().AllGetStarNum_hard >= MyGameData.getStarsNum_hard)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 13))
             {
@@ -420,7 +420,7 @@ public class UI_GameWin : MonoBehaviour {
             }
         }
         int allStars = MyGameManager.GetInstance().AllGetStarNum;
-        if (allStars >= 60)
+        if (allStars >= MyGameData.getStarsNumAchieve01)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 14))
             {
@@ -428,7 +428,7 @@ public class UI_GameWin : MonoBehaviour {
                 MyGameManager.GetInstance().isHaveNewAchievement = true;
             }
         }
-        if (allStars >= 120)
+        if (allStars >= MyGameData.getStarsNumAchieve02)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 15))
             {
@@ -436,7 +436,7 @@ public class UI_GameWin : MonoBehaviour {
                 MyGameManager.GetInstance().isHaveNewAchievement = true;
             }
         }
-        if (allStars >= 180)
+        if (allStars >= MyGameData.getStarsNumAchieve03)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 16))
             {
@@ -444,7 +444,7 @@ public class UI_GameWin : MonoBehaviour {
                 MyGameManager.GetInstance().isHaveNewAchievement = true;
             }
         }
-        if (allStars >= 240)
+        if (allStars >= MyGameData.getStarsNumAchieve04)
         {
             if (!PlayerPrefs.HasKey("AchieveItem" + 17))
             {
