@@ -82,7 +82,7 @@ public class EnemySpawner02 : MonoBehaviour {
 	void Spawner(string name)
 	{
 		MyLog.Log (name);
-		GameObject _monster = Instantiate (temp) as GameObject;
+		Instantiate (temp);
 	}
 	
 	

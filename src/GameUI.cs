@@ -221,16 +221,10 @@ public class GameUI : MonoBehaviour {
     int InitCoins()
     {
         //1.获取我们准备好的包含XML的字符串 可以拷贝我们要解析的XML的结构和名称就可以了
-        var returnList = new System.Collections.Generic.List<int>();
-
         //2.XML解析，将刚才获取的字符串返回给解析器，在这里之后，解析器或XML节点会自动装载XML数据。
         XMLParser xmlParser = new XMLParser();
         XMLNode xml = xmlParser.Parse(XMLData_text());
 
-
-        //IntelliSense基本会自动弹出下面列出的方法或对象的子项
-        //一定是前面一级的没有子数据后，才能开始下一级的数据
-        XMLNodeList totalNodeList = xml.GetNodeList("ROOT>0>table");
 
         //大概类似获取1.0节点里的内容，注意：你在不知道节点信息的情况下，这条语句是不能胡乱输入的。
         string result = xml.GetValue("ROOT>0>table>" + 6 + ">@initCoin");
@@ -259,7 +253,7 @@ public class GameUI : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        curTimeScale = 1;//0x01.01 初始化 游戏以 正常速度原始运行
+        curTimeScale = 1;//初始化 游戏以 正常速度原始运行
         curWaveNumTextMesh.text = MyGameManager.GetInstance().CurWaveNum.ToString();
 
         //初始化金币数量(把通过xml读取的金币 赋值给MyGameManager)
@@ -344,7 +338,7 @@ public class GameUI : MonoBehaviour {
     void PressPauseBtn()
     {
         //--------------------------------------------
-        //0x03.01 ok 按下 （UIBtnNormalPause ）背景图片编号为 1 的按钮 ，停止休息，立刻 让游戏暂停 0 
+        //按下 （UIBtnNormalPause ）背景图片编号为 1 的按钮 ，停止休息，立刻 让游戏暂停 0 
         Time.timeScale = 0;
         //创建暂停界面的预制体
         Instantiate(ui_gamePause);

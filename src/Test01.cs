@@ -30,7 +30,7 @@ public class Test01 : MonoBehaviour {
 			index ++;
 			// Index runs from 1 to count-1, so t never reaches 1; with 10 vertices the last value
 			// is 0.9.
-			Vector3 p = temp.GetPosition( Mathf.Clamp01((float)index / (float)pathVertexCount) );
+			Vector3 p = temp.GetPosition( Mathf.Clamp01((float)index / pathVertexCount) );
 			tempSp.transform.position = p;
 		}
 	}

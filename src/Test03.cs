@@ -51,9 +51,8 @@ public class Test03 : MonoBehaviour {
 		if(result.collider && result.collider.name.Equals("Sprite") && !isShoot){
 			isShoot = true;
 			GameObject tempObj = Instantiate(ziDan , transform.position , Quaternion.identity) as GameObject;
-			Transform tempTransform = transform;
 			// The bullet takes the barrel direction at spawn time.
-			tempObj.GetComponent<Bullet>().CurUp = tempTransform.up;
+			tempObj.GetComponent<Bullet>().CurUp = transform.up;
 		}
 
 		if(isShoot){
@@ -91,8 +90,7 @@ public class Test03 : MonoBehaviour {
 		// One bullet every 0.5 seconds; pastTime resets to zero, dropping any overshoot.
 		if(pastTime >= jianGeShiJian){
 			GameObject tempObj = Instantiate(ziDan , transform.position , Quaternion.identity) as GameObject;
-			Transform tempTransform = transform;
-			tempObj.GetComponent<Bullet>().CurUp = tempTransform.up;
+			tempObj.GetComponent<Bullet>().CurUp = transform.up;
 			pastTime = 0;
 		}
 	}

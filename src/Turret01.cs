@@ -85,13 +85,11 @@ public class Turret01 : TurretBase
 
         // The single linecast returns the nearest enemy collider. Another enemy in front of the
         // target therefore keeps firing from starting.
-        RaycastHit2D hitEnemy = Physics2D.Linecast(mTransform.position, mTransform.position + mTransform.up * 8f, 1 << LayerMask.NameToLayer("Enemy"));
-
-        Collider2D hitEneme = hitEnemy.collider;
+        Collider2D hitEnemy = Physics2D.Linecast(mTransform.position, mTransform.position + mTransform.up * 8f, 1 << LayerMask.NameToLayer("Enemy")).collider;
 
         if (!isStartShoot)
         {
-            if (hitEneme && hitEneme.gameObject == CurTargetObj)
+            if (hitEnemy && hitEnemy.gameObject == CurTargetObj)
             {
                 isStartShoot = true;
 

@@ -524,7 +524,7 @@ public class UI_GameWin : MonoBehaviour {
     void PressNextBtn()
     {
         // The specials screen is spawned before this screen destroys itself.
-        GameObject go = Instantiate(this.GameWin_specials) as GameObject;
+        Instantiate(this.GameWin_specials);
         Destroy(this.gameObject);
     }
 }
