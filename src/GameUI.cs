@@ -427,7 +427,7 @@ public class GameUI : MonoBehaviour {
   
     void PressMoreGamesBtn()
     {
-        MyGameManager.GetInstance().PressMoresGamesBtn();
+        MyGameManager.GetInstance().PressMoreGamesBtn();
     }
 
     void PressRemoveAdBtn()

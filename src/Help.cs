@@ -58,7 +58,7 @@ public class Help : MonoBehaviour {
         ShowAd_AdmobInterstitial();
 
         //销毁小条横幅
-        MyGameManager.GetInstance().DesoryHouseAd();
+        MyGameManager.GetInstance().DestroyHouseAd();
     }
 	
 	// Update is called once per frame

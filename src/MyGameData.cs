@@ -33,7 +33,7 @@ public sealed class MyGameData
     public const string achieveSceneName = "Achieve";
     /// <summary>
     /// Loaded in place of the achievement scene by the synchronous path and by
-    /// GotoLoadingAcheveScence.
+    /// GotoLoadingAchieveScene.
     /// </summary>
     public const string achieveSceneLoadingName = "Loading_ahieve";
 

@@ -494,11 +494,11 @@ public sealed  class MyGameManager
 			{
 
 				
-				GotoLoadingEasyModeScence();
+				GotoLoadingEasyModeScene();
 			}
 			else
 			{
-				GotoLoadingHardModeScence();
+				GotoLoadingHardModeScene();
 
 
 			}
@@ -597,7 +597,7 @@ public sealed  class MyGameManager
     /// <summary>
     /// 去到加载画面
     /// </summary>
-    public void GotoLoadingConverScence()
+    public void GotoLoadingConverScene()
 	{
 		// Set loadingSceneName before loading "Loading_new", because the loading scene reads this
 		// field to decide where to go next.
@@ -608,7 +608,7 @@ public sealed  class MyGameManager
     /// <summary>
     /// 去到困难模式地图选择界面
     /// </summary>
-	public void GotoLoadingHardModeScence()
+	public void GotoLoadingHardModeScene()
 	{
 		loadingSceneName = MyGameData.selectLevelHardSceneName;
 		Application.LoadLevel("Loading_new");
@@ -617,7 +617,7 @@ public sealed  class MyGameManager
     /// <summary>
     /// 去到简单模式地图选择界面
     /// </summary>
-	public void GotoLoadingEasyModeScence()
+	public void GotoLoadingEasyModeScene()
 	{
 		loadingSceneName = MyGameData.selectLevelSceneName;
 		Application.LoadLevel("Loading_new");
@@ -626,7 +626,7 @@ public sealed  class MyGameManager
     /// <summary>
     /// 去到成就界面
     /// </summary>
-    public void GotoLoadingAcheveScence()
+    public void GotoLoadingAchieveScene()
     {
         loadingSceneName = MyGameData.achieveSceneLoadingName;
         Application.LoadLevel("Loading_new");
@@ -665,7 +665,7 @@ public sealed  class MyGameManager
     /// <summary>
     /// 更多游戏
     /// </summary>
-    public void PressMoresGamesBtn()
+    public void PressMoreGamesBtn()
     {
         Application.OpenURL("market://search?q=pub:ZallalinGames");
 
@@ -695,62 +695,62 @@ public sealed  class MyGameManager
     {
         string subject = "Jelly Rush: Present Defenders";
         string body = "Jelly Rush: Present Defenders";
-        // With a saved level of 0, or no key, level01 becomes -1 below and the grass text is used
+        // With a saved level of 0, or no key, savedLevel becomes -1 below and the grass text is used
         // with that number.
-        int level01 = PlayerPrefs.GetInt(MyGameData.level, 0);
-        if (level01 == 1)
+        int savedLevel = PlayerPrefs.GetInt(MyGameData.level, 0);
+        if (savedLevel == 1)
         {
             // Saved level 1 is shown as 1 as it stands. Every other value is decremented first,
             // apparently because "level" stores the next level to enter.
-            body = "I am the hero of the day! Because I completed level" + level01 + "of grass in Jelly Rush: Present Defenders Best tower defense game ever!http://link.example/share";
+            body = "I am the hero of the day! Because I completed level" + savedLevel + "of grass in Jelly Rush: Present Defenders Best tower defense game ever!http://link.example/share";
         }
-        else if (level01 == 80)
+        else if (savedLevel == 80)
         {
             // At the final level the text is fixed at 10, the last level of scene 4.
             body = " Look out below I am going as fast as a rocket, I am already at level" + 10 + "on the moon of HARD MODE can you believe that?http://link.example/share";
         }
         else
         {
-            level01--;
-            if (level01 <= 10)
+            savedLevel--;
+            if (savedLevel <= 10)
             {
-                body = "I am the hero of the day! Because I completed level" + level01 + "of grass in Jelly Rush: Present Defenders Best tower defense game ever!http://link.example/share";
+                body = "I am the hero of the day! Because I completed level" + savedLevel + "of grass in Jelly Rush: Present Defenders Best tower defense game ever!http://link.example/share";
             }
-            else if (level01 <= 20)
+            else if (savedLevel <= 20)
             {
                 // Maps a global level to its 1 to 10 number within the scene, for example 20 gives
                 // 10 and 13 gives 3.
-                int sceneLevel2 = (level01 % 10 == 0) ? 10 : (level01 % 10);
+                int sceneLevel2 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
                 body = "I made it through and survived the attacks of the monster squads even underwater! Can you beat me I am at level" + sceneLevel2 + "http://link.example/share";
             }
-            else if (level01 <= 30)
+            else if (savedLevel <= 30)
             {
-                int sceneLevel3 = (level01 % 10 == 0) ? 10 : (level01 % 10);
+                int sceneLevel3 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
                 body = "Yeah I am flying high nothing can stop me I am already at level" + sceneLevel3 + "in Jelly Rush: Present Defenders!http://link.example/share";
             }
-            else if (level01 <= 40)
+            else if (savedLevel <= 40)
             {
-                int sceneLevel4 = (level01 % 10 == 0) ? 10 : (level01 % 10);
+                int sceneLevel4 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
                 body = "Look out below I am going as fast as a rocket, I am already at level" + sceneLevel4 + "on the moon can you believe that?http://link.example/share";
             }
-            else if (level01 <= 50)
+            else if (savedLevel <= 50)
             {
-                int sceneLevel5 = (level01 % 10 == 0) ? 10 : (level01 % 10);
+                int sceneLevel5 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
                 body = "I am the hero of the day! Because I completed level" + sceneLevel5 + "of grass in Jelly Rush: Present Defenders of HARD MODE Best tower defense game ever!http://link.example/share";
             }
-            else if (level01 <= 60)
+            else if (savedLevel <= 60)
             {
-                int sceneLevel6 = (level01 % 10 == 0) ? 10 : (level01 % 10);
+                int sceneLevel6 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
                 body = "I made it through and survived the attacks of the monster squads even underwater! Can you beat me I am at level" + sceneLevel6 + "in HARD MODE ？http://link.example/share";
             }
-            else if (level01 <= 70)
+            else if (savedLevel <= 70)
             {
-                int sceneLevel7 = (level01 % 10 == 0) ? 10 : (level01 % 10);
+                int sceneLevel7 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
                 body = "Yeah I am flying high nothing can stop me I am already at level" + sceneLevel7 + "in Jelly Rush: Present Defenders of HARD MODE!http://link.example/share";
             }
-            else if (level01 < 80)
+            else if (savedLevel < 80)
             {
-                int sceneLevel = (level01 % 10 == 0) ? 10 : (level01 % 10);
+                int sceneLevel = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
                 body = " Look out below I am going as fast as a rocket, I am already at level" + sceneLevel + "on the moon of HARD MODE can you believe that?http://link.example/share";
             }
         }
@@ -758,7 +758,7 @@ public sealed  class MyGameManager
     }
     #endregion
 
-	public void DesoryHouseAd()
+	public void DestroyHouseAd()
 		{
 		// Only removes the house ad while the saved level is 2 or below.
 		if(PlayerPrefs.GetInt("level" , 0) <= 2){

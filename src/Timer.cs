@@ -39,8 +39,8 @@ public class Timer : MonoBehaviour {
 
 	}
 
-	private void DesoryHouseAd(){
-		MyGameManager.GetInstance().DesoryHouseAd();
+	private void DestroyHouseAd(){
+		MyGameManager.GetInstance().DestroyHouseAd();
 	}
 	
 }

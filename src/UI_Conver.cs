@@ -41,6 +41,6 @@ public class UI_Conver : MonoBehaviour {
 	}
 
 	void PressMoreGamesBtn(){
-		MyGameManager.GetInstance().PressMoresGamesBtn();
+		MyGameManager.GetInstance().PressMoreGamesBtn();
 	}
 }

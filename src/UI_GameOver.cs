@@ -67,9 +67,9 @@ public class UI_GameOver : MonoBehaviour {
 			mark.transform.localScale = Vector3.zero ;
 			zuan.transform.localScale = Vector3.zero ;
 		}
-		PlayLaugth();
+		PlayLaugh();
 
-		MyGameManager.GetInstance().DesoryHouseAd();
+		MyGameManager.GetInstance().DestroyHouseAd();
 	}
 
 	void InitTime(){
@@ -104,13 +104,13 @@ public class UI_GameOver : MonoBehaviour {
 	void PressDownAchievementBtn(tk2dUIItem item)
 	{
 		item.enabled = false ;
-		MyGameManager.GetInstance().GotoLoadingAcheveScence();
+		MyGameManager.GetInstance().GotoLoadingAchieveScene();
 	}
 
-	void PlayLaugth(){
+	void PlayLaugh(){
 		GameSoundManager.GetInstance().PlaySound("loseLaugth");
 		// A zero relative move works only as a 6 s unscaled timer, replaying the laugh forever.
-		HOTween.To(gameObject.transform, 6f, new TweenParms().Prop("position", Vector3.zero, true).OnComplete(PlayLaugth).UpdateType(UpdateType.TimeScaleIndependentUpdate));
+		HOTween.To(gameObject.transform, 6f, new TweenParms().Prop("position", Vector3.zero, true).OnComplete(PlayLaugh).UpdateType(UpdateType.TimeScaleIndependentUpdate));
 	}
 
 	void PressRemoveAdBtn()

@@ -30,7 +30,7 @@ public class UI_GamePause : MonoBehaviour {
 			.Ease(EaseType.Linear)
 			.UpdateType(UpdateType.TimeScaleIndependentUpdate)
 			);
-		MyGameManager.GetInstance().DesoryHouseAd();
+		MyGameManager.GetInstance().DestroyHouseAd();
 		Destroy(moreGame01);
 		MoveRight();
 	}

@@ -35,7 +35,7 @@ public class UI_GameWin : MonoBehaviour {
             // The field is replaced by its own clone, so later code affects the instance and not
             // the prefab.
             shieldTouch = Object.Instantiate(shieldTouch) as GameObject;
-            MyGameManager.GetInstance().DesoryHouseAd();
+            MyGameManager.GetInstance().DestroyHouseAd();
        
 
         Destroy(moreGame01); 
@@ -489,7 +489,7 @@ public class UI_GameWin : MonoBehaviour {
     void PressDownAchievementBtn(tk2dUIItem item)
     {
         item.enabled = false;
-        MyGameManager.GetInstance().GotoLoadingAcheveScence();
+        MyGameManager.GetInstance().GotoLoadingAchieveScene();
     }
     void PlayCry()
     {

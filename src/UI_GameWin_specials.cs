@@ -49,7 +49,7 @@ public class UI_GameWin_specials : MonoBehaviour {
 			Holoville.HOTween.HOTween.To(level80Tip.transform,0.4f,new Holoville.HOTween.TweenParms().Prop("localRotation",new Vector3(0,0,10)).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(1.9f));
 
 			Holoville.HOTween.HOTween.To(level80Tip.transform,0.3f,new Holoville.HOTween.TweenParms().Prop("localScale",Vector3.one).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(2.3f));
-			Holoville.HOTween.HOTween.To(level80Tip.transform,0.3f,new Holoville.HOTween.TweenParms().Prop("localRotation",new Vector3(0,0,12)).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(2.4f).OnComplete(Bbc));
+			Holoville.HOTween.HOTween.To(level80Tip.transform,0.3f,new Holoville.HOTween.TweenParms().Prop("localRotation",new Vector3(0,0,12)).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(2.4f).OnComplete(AddLevel80TipScaleTool));
 		}else if(MyGameManager.GetInstance().CurLevel == 40){
 
 			AudioController.Play("level40");
@@ -68,7 +68,7 @@ public class UI_GameWin_specials : MonoBehaviour {
 			Holoville.HOTween.HOTween.To(level40Tip.transform,0.4f,new Holoville.HOTween.TweenParms().Prop("localRotation",new Vector3(0,0,10)).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(1.9f));
 
 			Holoville.HOTween.HOTween.To(level40Tip.transform,0.3f,new Holoville.HOTween.TweenParms().Prop("localScale",Vector3.one).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(2.3f));
-			Holoville.HOTween.HOTween.To(level40Tip.transform,0.3f,new Holoville.HOTween.TweenParms().Prop("localRotation",new Vector3(0,0,12)).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(2.4f).OnComplete(Abc));
+			Holoville.HOTween.HOTween.To(level40Tip.transform,0.3f,new Holoville.HOTween.TweenParms().Prop("localRotation",new Vector3(0,0,12)).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(2.4f).OnComplete(AddLevel40TipScaleTool));
 		}
 
 		// The background drops from y = 5 to y = 0 over 1 s with a bounce. Its z stays at -5.
@@ -87,11 +87,11 @@ public class UI_GameWin_specials : MonoBehaviour {
 		}
 	}
 
-	void Bbc(){
+	void AddLevel80TipScaleTool(){
 		level80Tip.AddComponent<ScaleTool>();
 	}
 
-	void Abc(){
+	void AddLevel40TipScaleTool(){
 		level40Tip.AddComponent<ScaleTool>();
 	}
 
@@ -124,11 +124,11 @@ public class UI_GameWin_specials : MonoBehaviour {
 
 	void PressAchieveBtn(tk2dUIItem item){
 		item.enabled = false;
-		MyGameManager.GetInstance().GotoLoadingAcheveScence();
+		MyGameManager.GetInstance().GotoLoadingAchieveScene();
 	}
 
 	void PressHardModeBtn(tk2dUIItem item){
-		MyGameManager.GetInstance().GotoLoadingHardModeScence();
+		MyGameManager.GetInstance().GotoLoadingHardModeScene();
 	}
 
 	void PressPlayAgainBtn(tk2dUIItem item){
@@ -141,7 +141,7 @@ public class UI_GameWin_specials : MonoBehaviour {
 
 	void PressBackBtn(tk2dUIItem item){
 		item.enabled = false;
-		MyGameManager.GetInstance().GotoLoadingConverScence();
+		MyGameManager.GetInstance().GotoLoadingConverScene();
 	}
 
 	void PressFaceBtn(){

@@ -38,7 +38,7 @@ public class UI_SelectLevel : MonoBehaviour {
 			Debug.Log("Hard");
 
 			// A random laugh starts almost at once and repeats every 10 s.
-			InvokeRepeating("RandomPlayLaugth",0.00001f,10);
+			InvokeRepeating("RandomPlayLaugh",0.00001f,10);
 		}
 
 		ShowAd();
@@ -50,7 +50,7 @@ public class UI_SelectLevel : MonoBehaviour {
 
 		ShowAd_AdmobInterstitial();
 
-		MyGameManager.GetInstance().DesoryHouseAd();
+		MyGameManager.GetInstance().DestroyHouseAd();
 
 	}
 
@@ -76,7 +76,7 @@ public class UI_SelectLevel : MonoBehaviour {
 	}
 
 	void PressMoreGamesBtn(){
-		MyGameManager.GetInstance().PressMoresGamesBtn();
+		MyGameManager.GetInstance().PressMoreGamesBtn();
 	}
 
 	void ShowAd_AdmobInterstitial(){
@@ -85,7 +85,7 @@ public class UI_SelectLevel : MonoBehaviour {
 			}
 	}
 
-	void RandomPlayLaugth(){
+	void RandomPlayLaugh(){
 
 		// The integer Range excludes its upper bound, so ran is 1, 2 or 3.
 		int ran = Random.Range(1,4);
