@@ -97,7 +97,7 @@ public class EnemySpawner : MonoBehaviour {
 		XMLNode xml = parser.Parse (XMLData_text());
 		XMLNodeList xnList = xml.GetNodeList("ROOT>0>table");
 		int length = xnList.Count;
-		int leftLength = 1;
+		int waveListCount = 1;
 		for(int i = 0; i < length; i++)
 		{
 			string waveStr = xml.GetValue("ROOT>0>table>"+ i +">@wave");
@@ -109,11 +109,11 @@ public class EnemySpawner : MonoBehaviour {
 			_spawnData.WaitTime = float.Parse(waitTimeStr, CultureInfo.InvariantCulture);
 			// Rows must be sorted by wave and waves numbered without gaps; a new wave number only
 			// adds one list, so rows 1,1,3 put wave 3 into list 2.
-			if(_spawnData.Wave != leftLength){
-				leftLength++;
+			if(_spawnData.Wave != waveListCount){
+				waveListCount++;
 				spawnDataListList.Add(new List<SpawnData>());
 			}
-			spawnDataListList[leftLength - 1].Add(_spawnData);
+			spawnDataListList[waveListCount - 1].Add(_spawnData);
 		}
 
 	}

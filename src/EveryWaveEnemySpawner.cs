@@ -57,9 +57,9 @@ public class EveryWaveEnemySpawner : MonoBehaviour {
 					// Only the spawner that was sped up restores the others, rescheduling their
 					// tip buttons by the time it skipped.
 					MyGameManager.GetInstance().everyWaveEnemySpawnerList.Remove(this);
-					int temp_count = MyGameManager.GetInstance().everyWaveEnemySpawnerList.Count;
+					int spawnerCount = MyGameManager.GetInstance().everyWaveEnemySpawnerList.Count;
 					
-					for (int i = 0; i < temp_count; i++) {
+					for (int i = 0; i < spawnerCount; i++) {
 						if(MyGameManager.GetInstance().everyWaveEnemySpawnerList[i])
 						{
 							MyGameManager.GetInstance().everyWaveEnemySpawnerList[i].speed = oldSpeed;
@@ -137,16 +137,16 @@ public class EveryWaveEnemySpawner : MonoBehaviour {
 	public void UpdateShowTipBtn(float aheadTime){
 		if (gameObject) {
 			// Remaining time is cut by the time the sped-up wave skipped, clamped at zero.
-			float _time = waitTime - pastTime - aheadTime;
-			if(_time <= 0){
-				_time = 0f;
+			float remainTime = waitTime - pastTime - aheadTime;
+			if(remainTime <= 0){
+				remainTime = 0f;
 			}
 			HOTween.Kill(gameObject.transform);
-			if (_time <= 5f) {
+			if (remainTime <= 5f) {
 				HOTween.To(gameObject.transform, 0f, new TweenParms().Prop("localScale", Vector3.one)
 				           .OnComplete(new TweenDelegate.TweenCallback(ShowTipBtn)));
 			} else {
-				HOTween.To(gameObject.transform, _time - 5f, new TweenParms().Prop("localScale", Vector3.one)
+				HOTween.To(gameObject.transform, remainTime - 5f, new TweenParms().Prop("localScale", Vector3.one)
 				           .OnComplete(new TweenDelegate.TweenCallback(ShowTipBtn)));
 			}
 		}
@@ -184,9 +184,9 @@ public class EveryWaveEnemySpawner : MonoBehaviour {
 			HOTween.Kill(gameObject.transform);
 			ShowTipBtn();
 			isSpeedUp = true;
-			int temp_aheadCount = MyGameManager.GetInstance ().everyWaveEnemySpawnerList.Count;
+			int spawnerCount = MyGameManager.GetInstance ().everyWaveEnemySpawnerList.Count;
 			
-			for (int i = 0; i < temp_aheadCount; i++) {
+			for (int i = 0; i < spawnerCount; i++) {
 				// Speed 5 is applied to every spawner so all icons rush in together.
 				MyGameManager.GetInstance().everyWaveEnemySpawnerList[i].speed = 5;
 			}

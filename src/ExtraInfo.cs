@@ -10,8 +10,8 @@ public class ExtraInfo : MonoBehaviour {
     void Awake () {
         // Fifty achievements map to a percentage; the float cast keeps the fraction, e.g. 23 done
         // gives 23 / 50 * 100 = 46%.
-        int num = (int)((float)CompletenessNum() / 50 * 100);
-        completeness.text = num + "%";
+        int percent = (int)((float)CompletenessNum() / 50 * 100);
+        completeness.text = percent + "%";
 
         extraCoins.text = PlayerPrefs.GetInt("extraCoins", 0).ToString();
 

@@ -96,9 +96,9 @@ public class GameSoundManager {
     }
 
     //播放带延迟的音效
-    public void PlaySound(string soundId,float dalayTime) {
+    public void PlaySound(string soundId,float delayTime) {
         if (MyGameManager.GetInstance().IsSoundOn) {
-            AudioController.Play(soundId,1f,dalayTime,0f);
+            AudioController.Play(soundId,1f,delayTime,0f);
         }
     }
 
@@ -106,12 +106,12 @@ public class GameSoundManager {
     /// 播放敌人音效
     /// </summary>
     /// <param name="index"></param>
-    /// <param name="types"></param>
-    public void PlayEnemyDieSound(int index,EnemySoundType types) {
-        if (types == EnemySoundType.Die) {
+    /// <param name="type"></param>
+    public void PlayEnemyDieSound(int index,EnemySoundType type) {
+        if (type == EnemySoundType.Die) {
             PlaySound("enemyDieSound");
         }
-        else if (types == EnemySoundType.BeHited) {
+        else if (type == EnemySoundType.BeHited) {
 
         }
     }

@@ -54,10 +54,10 @@ public class HardAc : MonoBehaviour {
 
     void DestroySelf()
     {
-        Invoke("Ds", 1);
+        Invoke("DestroyNow", 1);
     }
 
-    void Ds()
+    void DestroyNow()
     {
         Destroy(gameObject);
     }

@@ -23,12 +23,12 @@ public class HelpPageItem : MonoBehaviour {
     void Start () {
 
         //获取数字，用来获取相应的数据
-        string curFirstChar = gameObject.name.Substring(gameObject.name.Length - 2);
-        string tempID = "";
+        string curIndexStr = gameObject.name.Substring(gameObject.name.Length - 2);
+        string dataId = "";
 
         if (type == ItemType.Tower) {
-            tempID = "Turret" + curFirstChar;
-            TurretData_Config data = TurretDataManager.GetInstance().TurretData(tempID,1);
+            dataId = "Turret" + curIndexStr;
+            TurretData_Config data = TurretDataManager.GetInstance().TurretData(dataId,1);
 
             // Fixed divisors scale the config values into bar fill values. For towers the hp bar
             // shows AttackScope.
@@ -36,10 +36,10 @@ public class HelpPageItem : MonoBehaviour {
             speedValue.Value = data.ShootSpeed / 3;
             attackValue.Value = data.AttackValue / 100 + 0.3f;
         }else if(type == ItemType.Enemy){
-            tempID = "enemy" + curFirstChar;
-            EnemyData_Config data = EnemyDataManager.GetInstance().EnemyData(tempID,1);
+            dataId = "enemy" + curIndexStr;
+            EnemyData_Config data = EnemyDataManager.GetInstance().EnemyData(dataId,1);
 
-            Debug.Log(tempID);
+            Debug.Log(dataId);
 
             name.text = data.AnotherName;
             hpValue.Value = data.Hp / 500;

@@ -30,7 +30,7 @@ public class HelpTouchMove : MonoBehaviour
     /// True while a drag is in progress. It is cleared as soon as a page turns, so one drag turns
     /// at most one page.
     /// </summary>
-    private bool flag;
+    private bool isTouching;
     private Vector3 firstTouchPosition;
 
     /// <summary>
@@ -62,7 +62,7 @@ public class HelpTouchMove : MonoBehaviour
     {
         // 获取触控位置信息，并使其可以移动（left和rigt代表背景的两端）  
 
-        if (Input.GetMouseButtonDown(0) && flag == false)
+        if (Input.GetMouseButtonDown(0) && isTouching == false)
         {
            
 
@@ -70,13 +70,13 @@ public class HelpTouchMove : MonoBehaviour
             if (Camera.main.ScreenToWorldPoint(Input.mousePosition).y < 1.6f)
             {
                 // A touch at or above world y 1.6 never starts a drag.
-                flag = true;
+                isTouching = true;
                 firstTouchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             }
             
         }
 
-        if (Input.GetMouseButton(0) && flag == true)
+        if (Input.GetMouseButton(0) && isTouching == true)
         {
             // Start minus current, so a positive x means the finger moved left, which goes to the
             // next page.
@@ -88,7 +88,7 @@ public class HelpTouchMove : MonoBehaviour
                 if (mTransform.position.x > -8 * (leveWeightNum - 1))//mansion background不可以再向左滑了  
                 {
                     MyLog.Log("left");
-                    flag = false;
+                    isTouching = false;
 
                     // Relative tween: -8 is added to the current x, not used as a target.
                     HOTween.To(mTransform, moveTime,
@@ -107,7 +107,7 @@ public class HelpTouchMove : MonoBehaviour
                 if (mTransform.position.x < 0)
                 {
                     MyLog.Log("right");
-                    flag = false;
+                    isTouching = false;
 
                     HOTween.To(mTransform, moveTime,
                                         new TweenParms().Prop("position", new Vector3(8, 0, 0), true)
@@ -127,7 +127,7 @@ public class HelpTouchMove : MonoBehaviour
         // Releasing always ends the drag, even when no page turned.
         if (Input.GetMouseButtonUp(0))
         {
-            flag = false;
+            isTouching = false;
         }
     }
 

@@ -35,19 +35,19 @@ public class LevelWeight : MonoBehaviour {
     {
         //初始化数据
         string curWeightID = gameObject.name;
-        string curWeightFirstChar = curWeightID.Substring(curWeightID.Length - 2);
+        string curWeightIndexStr = curWeightID.Substring(curWeightID.Length - 2);
 
         // A name ending in "02" gives panel 2, which holds normal levels 11-20.
-        curLevelWeightIndex = int.Parse(curWeightFirstChar);
+        curLevelWeightIndex = int.Parse(curWeightIndexStr);
 
         //取星级
-        curWeightStarNum = PlayerPrefs.GetInt("curStar_levelWeight" + curWeightFirstChar, 0);
+        curWeightStarNum = PlayerPrefs.GetInt("curStar_levelWeight" + curWeightIndexStr, 0);
         curWeightGainStarNum_tm.text = curWeightStarNum.ToString();
         curWrightAllStarNum_tm.text = "/" + curWrightAllStarNum;
 
         //增加点击事件
         for (int i = 0, max = levelBtns.Length; i < max; i++) {
-            // Every button is hooked up here. Locked ones are unhooked later in InitLevelTextTesh,
+            // Every button is hooked up here. Locked ones are unhooked later in InitLevelTextMesh,
             // which runs from Start, after Awake.
             levelBtns[i].OnClickUIItem += PressLevelBtnOnClick;
         }
@@ -73,7 +73,7 @@ public class LevelWeight : MonoBehaviour {
         curWeightGainStarNum_tm.text = curWeightStarNum.ToString();
     }
 
-    void InitLevelTextTesh() {
+    void InitLevelTextMesh() {
         //关卡数
         for (int i = 0, max = levelBtns.Length; i < max; i++) {
             //关卡编号最后两位
@@ -111,7 +111,7 @@ public class LevelWeight : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        InitLevelTextTesh();
+        InitLevelTextMesh();
         
         InitStar();
 	}

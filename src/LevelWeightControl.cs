@@ -26,7 +26,7 @@ public class LevelWeightControl : MonoBehaviour {
     public GameObject moreGameObj;
 
     private int page = 1;
-    private bool flag;
+    private bool isTouching;
     private Vector3 firstTouchPosition;
 
     private bool isMove = false;
@@ -95,19 +95,19 @@ public class LevelWeightControl : MonoBehaviour {
     void TouchMove() {
         // 获取触控位置信息，并使其可以移动（left和rigt代表背景的两端）  
 
-        if (Input.GetMouseButtonDown(0) && flag == false) {
-            flag = true;
+        if (Input.GetMouseButtonDown(0) && isTouching == false) {
+            isTouching = true;
             firstTouchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
 
-        if (Input.GetMouseButton(0) && flag == true) {
+        if (Input.GetMouseButton(0) && isTouching == true) {
             Vector3 move = firstTouchPosition - Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
             if (move.x > sensitivity) {//left  
                 //左边界
                 if (mTransform.position.x > -8 * (leveWeightNum - 1)) {//mansion background不可以再向左滑了  
                     MyLog.Log("left");
-                    flag = false;
+                    isTouching = false;
 
                     HOTween.To(mTransform, moveTime,
                                         new TweenParms().Prop("position", new Vector3(-8, 0, 0), true)
@@ -131,7 +131,7 @@ public class LevelWeightControl : MonoBehaviour {
                 //右边界
                 if (mTransform.position.x < 0) {
                     MyLog.Log("right");
-                    flag = false;
+                    isTouching = false;
 
                     HOTween.To(mTransform, moveTime,
                                         new TweenParms().Prop("position", new Vector3(8, 0, 0), true)
@@ -156,7 +156,7 @@ public class LevelWeightControl : MonoBehaviour {
         }
 
         if (Input.GetMouseButtonUp(0)) {
-            flag = false;
+            isTouching = false;
         }
     }
 
@@ -218,8 +218,8 @@ public class LevelWeightControl : MonoBehaviour {
                 // Plays a random laugh almost at once and then every 10 s. It is cancelled when
                 // any page other than 5 is reached, and restarted rather than doubled when the
                 // -10 case plays the music from MoveComplete and again from Awake.
-                CancelInvoke("RandomPlayLaugth");
-                InvokeRepeating("RandomPlayLaugth", 0.00001f, 10f);
+                CancelInvoke("RandomPlayLaugh");
+                InvokeRepeating("RandomPlayLaugh", 0.00001f, 10f);
 
                 if (AudioController.IsPlaying("menuBgm")) {
                     GameSoundManager.GetInstance().StopBgm();
@@ -242,16 +242,16 @@ public class LevelWeightControl : MonoBehaviour {
                     
                     Debug.Log(gameMode + "---->" + GameSoundManager.GetInstance().menuBgmCurTime);
                 }
-                CancelInvoke("RandomPlayLaugth");
+                CancelInvoke("RandomPlayLaugh");
             }
         }
     }
 
     //播放选择难度界面的声音(循环三个声音)
-    void RandomPlayLaugth() {
+    void RandomPlayLaugh() {
         // The int overload excludes the upper bound, so this gives 1, 2 or 3.
-        int temptt = Random.Range(1, 4);
-        switch (temptt) {
+        int laughIndex = Random.Range(1, 4);
+        switch (laughIndex) {
             case 1:
                 GameSoundManager.GetInstance().PlaySound("hardSelectLaugh01");
                 break;

@@ -29,7 +29,7 @@ public class MoreGames : MonoBehaviour {
     /// <summary>
     /// 按钮的数量
     /// </summary>
-    private int length01;
+    private int btnCount;
 
     /// <summary>
     /// 轮播方式
@@ -56,8 +56,8 @@ public class MoreGames : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         //给按钮添加侦听事件
-        length01 = btns.Length;
-        for (int i = 0; i < length01; i++)
+        btnCount = btns.Length;
+        for (int i = 0; i < btnCount; i++)
         {
             btns[i].OnClickUIItem += PressBtn;
         }
@@ -65,16 +65,16 @@ public class MoreGames : MonoBehaviour {
         
 
         //初始化当前的地址
-        int length02 = adresses.Length;
+        int adressCount = adresses.Length;
         // Only logs when the counts differ. FreshData still indexes adresses up to gameIconCount -
         // 1, so a shorter array throws there.
-        if (gameIconCount != length02)
+        if (gameIconCount != adressCount)
         {
             Debug.LogError("游戏ICON和跳转地址数量不一致，请检查一下！！！");
         }
         // Holds one address per button, filled in by FreshData. A button pressed before it is
         // filled opens a null address.
-        curAdresses = new string[length01];
+        curAdresses = new string[btnCount];
 
         //刷新地址和图标
         FreshData();
@@ -113,7 +113,7 @@ public class MoreGames : MonoBehaviour {
 
         // Icons are shuffled only when there are more icons than buttons. Otherwise the buttons
         // keep their icons and each opens the address of its own index.
-        if (gameIconCount > length01)
+        if (gameIconCount > btnCount)
         {
             if (type == SwitchType.SwitchRandom)
             {
@@ -124,7 +124,7 @@ public class MoreGames : MonoBehaviour {
                     curIndex.Add(i);
                 }
 
-                for (int i = 0; i < length01; i++)
+                for (int i = 0; i < btnCount; i++)
                 {
                     // Picks without replacement, so no icon shows twice in one round. Sprite names
                     // are "icon1_moreGames" through "iconN_moreGames".

@@ -62,7 +62,7 @@ public class SelectLevel_hardMode : MonoBehaviour {
 		}
 	}
 
-	private void HiderHardLockTip(){
+	private void HideHardLockTip(){
 		hardLockTipIsShow = false;
 		Destroy(hardLockTipObj);
 	}
@@ -128,10 +128,10 @@ public class SelectLevel_hardMode : MonoBehaviour {
 		hardModeBtn.transform.localScale = Vector3.one * 10;
 		
 		HOTween.To(hardModeBtn.transform , 0.2f , new TweenParms().Prop("localScale" , Vector3.one)
-		           .OnComplete(HardModeBtnAci));
+		           .OnComplete(HardModeBtnAc));
 	}
 	
-	private void HardModeBtnAci(){//进入困难模式按钮的隐现动画
+	private void HardModeBtnAc(){//进入困难模式按钮的隐现动画
 		if(PlayerPrefs.GetInt("hardModeLock",0) != 0){
 			HOTween.To(hardModeBtn.transform , 1f , new TweenParms().Prop("localScale" , Vector3.one * 1.05f)
 			           .Loops(-1,LoopType.YoyoInverse).Delay(0.5f).Ease(EaseType.Linear));	

@@ -6,8 +6,8 @@ public class Shake : MonoBehaviour
 	private void Awake()
 	{
 		this.rageSpline = (base.GetComponent(typeof(RageSpline)) as IRageSpline);
-		this.temp = base.gameObject.GetComponent<RageSpline>();
-		RageSpline.RageVertex[] splits = this.temp.GetSplits(this.temp.GetVertexCount(), 0f, 1f);
+		this.spline = base.gameObject.GetComponent<RageSpline>();
+		RageSpline.RageVertex[] splits = this.spline.GetSplits(this.spline.GetVertexCount(), 0f, 1f);
 		Debug.Log(splits.Length);
 		Debug.Log(splits[0].position);
 		Debug.Log(splits[splits.Length - 1].position);
@@ -25,8 +25,8 @@ public class Shake : MonoBehaviour
 			// Each frame shakes from the rest position kept in Awake, so points stay around it.
 			Vector3 position = this.restPositions[i];
 			// Half the size each way, e.g. shakeSize.x = 2 gives -1 to 1.
-			Vector3 b = new Vector3(UnityEngine.Random.Range(-0.5f * this.shakeSize.x, 0.5f * this.shakeSize.x), UnityEngine.Random.Range(-0.5f * this.shakeSize.y, 0.5f * this.shakeSize.y), 0f);
-			this.rageSpline.SetPoint(i, position + b);
+			Vector3 offset = new Vector3(UnityEngine.Random.Range(-0.5f * this.shakeSize.x, 0.5f * this.shakeSize.x), UnityEngine.Random.Range(-0.5f * this.shakeSize.y, 0.5f * this.shakeSize.y), 0f);
+			this.rageSpline.SetPoint(i, position + offset);
 		}
 		this.rageSpline.RefreshMesh(true, true, true);
 	}
@@ -35,7 +35,7 @@ public class Shake : MonoBehaviour
 
 	public Vector2 shakeSize;
 
-	private RageSpline temp;
+	private RageSpline spline;
 
 	private Vector3[] restPositions;
 }

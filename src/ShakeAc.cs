@@ -29,25 +29,25 @@ public class ShakeAc : MonoBehaviour
 	void Start ()
 	{
 		// Defaults to position in case shakeType holds no listed value.
-		string str = "position";
+		string propName = "position";
 		
 		if (shakeType == ShakeType.ShakePosition) {
-			str = "position";
+			propName = "position";
 		} else if (shakeType == ShakeType.ShakeScale) {
-			str = "localScale";
+			propName = "localScale";
 		} else if (shakeType == ShakeType.ShakeRotation) {
-			str = "localRotation";
+			propName = "localRotation";
 		}
 
 		// The non-looping path ignores loopType and easeType.
 		if (!isLoop) {
 			HOTween.Shake (gameObject.transform, duration	,	
-		               new TweenParms().Prop(str , targetVextor )
+		               new TweenParms().Prop(propName , targetVextor )
 		               , 0.1f , 0.12f);	
 		}
 		else{
 			HOTween.Shake (gameObject.transform, duration	,	
-		               new TweenParms().Prop(str , targetVextor ).Loops(-1 , loopType).Ease(easeType)
+		               new TweenParms().Prop(propName , targetVextor ).Loops(-1 , loopType).Ease(easeType)
 		               , 0.1f , 0.12f);
 		}
 	}

@@ -61,9 +61,9 @@ public class SplitLittleMonster : MonoBehaviour {
 					}
 				}
 
-				int temp_count = temps.Count;
-				if(temp_count > 0){
-					for (int i = 0; i < temp_count; i++) {
+				int removeCount = temps.Count;
+				if(removeCount > 0){
+					for (int i = 0; i < removeCount; i++) {
 						// Removal is deferred to this second pass so the list is not changed while
 						// the first loop indexes it.
 						littleMonsterList.Remove(temps[i]);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Test01 : MonoBehaviour {
 
-	private RageSpline temp;
+	private RageSpline spline;
 
 	private RageSpline.RageVertex[] pathPositionList;
 
@@ -13,11 +13,11 @@ public class Test01 : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		temp = gameObject.GetComponent<RageSpline>();
-		pathVertexCount = temp.GetVertexCount();
+		spline = gameObject.GetComponent<RageSpline>();
+		pathVertexCount = spline.GetVertexCount();
 
 		// Samples the spline into as many points as it has vertices.
-		pathPositionList = temp.GetSplits(pathVertexCount , 0 , 1);
+		pathPositionList = spline.GetSplits(pathVertexCount , 0 , 1);
 
 		Debug.Log(pathPositionList[0].position);
 		tempSp.transform.position = pathPositionList[0].position;
@@ -30,7 +30,7 @@ public class Test01 : MonoBehaviour {
 			index ++;
 			// Index runs from 1 to count-1, so t never reaches 1; with 10 vertices the last value
 			// is 0.9.
-			Vector3 p = temp.GetPosition( Mathf.Clamp01((float)index / pathVertexCount) );
+			Vector3 p = spline.GetPosition( Mathf.Clamp01((float)index / pathVertexCount) );
 			tempSp.transform.position = p;
 		}
 	}

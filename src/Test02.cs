@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Test02 : MonoBehaviour {
 
-	private CurvySpline temp;
+	private CurvySpline spline;
 
 	public tk2dSprite sp;
 
@@ -10,16 +10,16 @@ public class Test02 : MonoBehaviour {
 	private float count = 0;
 	// Use this for initialization
 	void Start () {
-		temp = gameObject.GetComponent<CurvySpline>();
-		temp.RefreshImmediately();
+		spline = gameObject.GetComponent<CurvySpline>();
+		spline.RefreshImmediately();
 
-		Debug.Log(temp.ControlPoints.Count);
+		Debug.Log(spline.ControlPoints.Count);
 
-		int granularity = temp.Granularity;
+		int granularity = spline.Granularity;
 		count = granularity;
 		// Each sample is discarded; the loop has no effect.
 		for(float i = 0 ; i < granularity ; i++){
-			Vector3 p = temp.ControlPoints[0].Interpolate(i / granularity);
+			Vector3 p = spline.ControlPoints[0].Interpolate(i / granularity);
 		}
 
 		InvokeRepeating("move" , 1f , 1f);
@@ -32,7 +32,7 @@ public class Test02 : MonoBehaviour {
 	void move(){
 		x = x + 1;
 		// With x above count, t goes past 1 after count seconds.
-		Vector3 m = temp.ControlPoints[0].Interpolate(x / count);
+		Vector3 m = spline.ControlPoints[0].Interpolate(x / count);
 
 		Debug.Log(m);
 		sp.transform.position = m;

@@ -34,12 +34,12 @@ public class Test03 : MonoBehaviour {
 
 	void Update () {
 		if (isRo) {
-			Quaternion tempCur = transform.rotation;//炮塔旋转前的角度
+			Quaternion curQuaternion = transform.rotation;//炮塔旋转前的角度
 			//采用Transform
 			transform.up = (obj.transform.position - transform.position).normalized;
-			Quaternion temp = transform.rotation; //这里获取的是炮塔旋转后的角度； 获得目标相对于炮塔的角度
+			Quaternion toQuaternion = transform.rotation; //这里获取的是炮塔旋转后的角度； 获得目标相对于炮塔的角度
 			// Turns at most 100 degrees per second toward the target rather than snapping to it.
-			transform.rotation = Quaternion.RotateTowards(tempCur , temp , Time.deltaTime * 100);
+			transform.rotation = Quaternion.RotateTowards(curQuaternion , toQuaternion , Time.deltaTime * 100);
 		}
 
 		Debug.DrawRay(transform.position , transform.up * 3 , Color.red);
@@ -50,9 +50,9 @@ public class Test03 : MonoBehaviour {
 		// resets it.
 		if(result.collider && result.collider.name.Equals("Sprite") && !isShoot){
 			isShoot = true;
-			GameObject tempObj = Instantiate(ziDan , transform.position , Quaternion.identity) as GameObject;
+			GameObject bulletObj = Instantiate(ziDan , transform.position , Quaternion.identity) as GameObject;
 			// The bullet takes the barrel direction at spawn time.
-			tempObj.GetComponent<Bullet>().CurUp = transform.up;
+			bulletObj.GetComponent<Bullet>().CurUp = transform.up;
 		}
 
 		if(isShoot){
@@ -89,8 +89,8 @@ public class Test03 : MonoBehaviour {
 		pastTime += Time.deltaTime;
 		// One bullet every 0.5 seconds; pastTime resets to zero, dropping any overshoot.
 		if(pastTime >= jianGeShiJian){
-			GameObject tempObj = Instantiate(ziDan , transform.position , Quaternion.identity) as GameObject;
-			tempObj.GetComponent<Bullet>().CurUp = transform.up;
+			GameObject bulletObj = Instantiate(ziDan , transform.position , Quaternion.identity) as GameObject;
+			bulletObj.GetComponent<Bullet>().CurUp = transform.up;
 			pastTime = 0;
 		}
 	}

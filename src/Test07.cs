@@ -5,8 +5,8 @@ public class Test07 : MonoBehaviour {
 	void Awake () {
 
 		// A MonoBehaviour made with new has no GameObject; Unity warns about this.
-		Test04 aaa = new Test05();
-		aaa.Test04_bbb();
+		Test04 test = new Test05();
+		test.Test04_bbb();
 	}
 
 	// Use this for initialization

@@ -18,8 +18,8 @@ public class Test08 : MonoBehaviour {
 
 	void HideShanShan(){
 		// All objects are hidden before the next one shows, so only one is visible at a time.
-		int a = shanshans.Length;
-		for(int i = 0 ; i < a ; i ++){
+		int count = shanshans.Length;
+		for(int i = 0 ; i < count ; i ++){
 			shanshans[i].transform.localScale = Vector3.zero;
 		}
 		Invoke("ShowShanShanRandom", 1f);

@@ -193,26 +193,26 @@ public class Turret : MonoBehaviour {
 
             if (curCount > 0)
             {
-                GameObject temp = enemyList[0];
+                GameObject furthestEnemy = enemyList[0];
 
                 if (curCount > 1)
                 {
-                    float mCurSpVlaue = Mathf.Round(temp.GetComponent<Enemy>().followSpline.Position);
+                    float mCurSpValue = Mathf.Round(furthestEnemy.GetComponent<Enemy>().followSpline.Position);
 
                     for (int m = 1; m < curCount; m++)
                     {
                         float spValue = Mathf.Round(enemyList[m].GetComponent<Enemy>().followSpline.Position);
-                        if (spValue > mCurSpVlaue)
+                        if (spValue > mCurSpValue)
                         {
-                            temp = enemyList[m];
-                            mCurSpVlaue = spValue;
+                            furthestEnemy = enemyList[m];
+                            mCurSpValue = spValue;
                         }
                     }
                 }
 
-                if (curTargetEnemy != temp)
+                if (curTargetEnemy != furthestEnemy)
                 {
-                    curTargetEnemy = temp;
+                    curTargetEnemy = furthestEnemy;
                     // A new target must be aimed at again before any shot is fired.
                     isStartShoot = false;
                 }
@@ -234,14 +234,14 @@ public class Turret : MonoBehaviour {
 
         UpdateTurretData();
 
-        UpdateCannolSp();
+        UpdateCannonSp();
     }
 
     /// <summary>
     /// Levels 3 and 5 swap the cannon and pedestal sprites and shrink the cannon to 0.8. Levels 2,
     /// 4 and 6 restore scale 1.
     /// </summary>
-    private void UpdateCannolSp()
+    private void UpdateCannonSp()
     {
         if (curLevel == 2)
         {
@@ -293,9 +293,9 @@ public class Turret : MonoBehaviour {
                 GameSoundManager.GetInstance().PlayTurretShootSound(turretId);
                 isShowJiGuang = true;
 
-                // The laser shows for jiGuangContinueTime. HiderJiGuang then resets pastTime, so
+                // The laser shows for jiGuangContinueTime. HideJiGuang then resets pastTime, so
                 // the next interval counts from the end of the beam.
-                Invoke("HiderJiGuang", jiGuangContinueTime);
+                Invoke("HideJiGuang", jiGuangContinueTime);
                 return;
             }
 
@@ -332,21 +332,21 @@ public class Turret : MonoBehaviour {
         // is hit and has no Invincible child, or one that is not invincible.
         RaycastHit2D[] hitArr = Physics2D.LinecastAll(mTransform.position, mTransform.position + mTransform.up * 100f, 1 << LayerMask.NameToLayer("Enemy"));
 
-        int count2 = hitArr.Length;
+        int hitCount = hitArr.Length;
 
-        if (count2 > 0)
+        if (hitCount > 0)
         {
-            for (int i = 0; i < count2; i++)
+            for (int i = 0; i < hitCount; i++)
             {
-                Collider2D hitEneme = hitArr[i].collider;
+                Collider2D hitEnemy = hitArr[i].collider;
 
                 if (!isStartShoot)
                 {
-                    if (hitEneme && hitEneme.gameObject == curTargetEnemy)
+                    if (hitEnemy && hitEnemy.gameObject == curTargetEnemy)
                     {
-                        if (hitEneme.gameObject.GetComponentInChildren<Invincible>())
+                        if (hitEnemy.gameObject.GetComponentInChildren<Invincible>())
                         {
-                            if (!hitEneme.gameObject.GetComponentInChildren<Invincible>().isInvincible)
+                            if (!hitEnemy.gameObject.GetComponentInChildren<Invincible>().isInvincible)
                             {
                                 isStartShoot = true;
                                 // This fires on the aiming frame. Update then calls Shoot again,
@@ -367,21 +367,21 @@ public class Turret : MonoBehaviour {
             // takes it alone; otherwise every enemy on the line is hit.
             if (isShowJiGuang)
             {
-                for (int i = 0; i < count2; i++)
+                for (int i = 0; i < hitCount; i++)
                 {
                     if (curTargetEnemy.GetComponent<Enemy>().resistBullet)
                     {
-                        Collider2D hitEneme = hitArr[i].collider;
-                        if (hitEneme.gameObject == curTargetEnemy)
+                        Collider2D hitEnemy = hitArr[i].collider;
+                        if (hitEnemy.gameObject == curTargetEnemy)
                         {
-                            hitEneme.gameObject.GetComponent<Enemy>().BeHited(attackValue, Bullet.BulletType.Bullet04);
+                            hitEnemy.gameObject.GetComponent<Enemy>().BeHited(attackValue, Bullet.BulletType.Bullet04);
                         }
                     }
                     else {
-                        Collider2D hitEneme = hitArr[i].collider;
-                        if (hitEneme)
+                        Collider2D hitEnemy = hitArr[i].collider;
+                        if (hitEnemy)
                         {
-                            hitEneme.gameObject.GetComponent<Enemy>().BeHited(attackValue, Bullet.BulletType.Bullet04);
+                            hitEnemy.gameObject.GetComponent<Enemy>().BeHited(attackValue, Bullet.BulletType.Bullet04);
                         }
                     }
 
@@ -394,7 +394,7 @@ public class Turret : MonoBehaviour {
     /// <summary>
     /// Invoked by name from Shoot.
     /// </summary>
-    void HiderJiGuang() { 
+    void HideJiGuang() { 
         isShowJiGuang = false;
 
         pastTime = 0f;
@@ -408,7 +408,7 @@ public class Turret : MonoBehaviour {
 
             pastTime = 0f;
 
-            int count3 = shootTransforms.Length;
+            int muzzleCount = shootTransforms.Length;
             List<int> indexList = new List<int>();
             // Three muzzles means one per tier (indices 0, 1, 2). Six means two per tier (0-1,
             // 2-3, 4-5): level 4 fires from 2 and 3. Any other count fires only at levels 1 and 2,
@@ -417,18 +417,18 @@ public class Turret : MonoBehaviour {
             {
                 indexList.Add(0);
 
-                if (count3 == 6)
+                if (muzzleCount == 6)
                 {
                     indexList.Add(1);
                 }
             }
             else if (curLevel == 3 || curLevel == 4)
             {
-                if (count3 == 3)
+                if (muzzleCount == 3)
                 {
                     indexList.Add(1);
                 }
-                else if (count3 == 6)
+                else if (muzzleCount == 6)
                 {
                     indexList.Add(2);
                     indexList.Add(3);
@@ -436,11 +436,11 @@ public class Turret : MonoBehaviour {
             }
             else if (curLevel == 5 || curLevel == 6)
             {
-                if (count3 == 3)
+                if (muzzleCount == 3)
                 {
                     indexList.Add(2);
                 }
-                else if (count3 == 6)
+                else if (muzzleCount == 6)
                 {
                     indexList.Add(4);
                     indexList.Add(5);
@@ -451,8 +451,8 @@ public class Turret : MonoBehaviour {
             for (int i = 0; i < count; i++)
             {
                 // Each bullet takes speed, damage and look from this turret's id and level.
-                GameObject temp = Instantiate(bullet, shootTransforms[indexList[i]].position, mTransform.localRotation) as GameObject;
-                Bullet mBullet = temp.GetComponent<Bullet>();
+                GameObject bulletObj = Instantiate(bullet, shootTransforms[indexList[i]].position, mTransform.localRotation) as GameObject;
+                Bullet mBullet = bulletObj.GetComponent<Bullet>();
                 mBullet.CurUp = mTransform.up;
                 mBullet.targetTransform = curTargetEnemy.transform;
                 mBullet.speed = bulletSpeed;

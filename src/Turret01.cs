@@ -182,9 +182,9 @@ public class Turret01 : TurretBase
         int count = shootTransforms.Length;
         for (int i = 0; i < count; i++)
         {
-            GameObject temp = Instantiate(bullet, shootTransforms[i].position, Quaternion.identity) as GameObject;
-            temp.GetComponent<Bullet>().CurUp = mTransform.up;
-            temp.GetComponent<Bullet>().targetTransform = CurTargetObj.transform;
+            GameObject bulletObj = Instantiate(bullet, shootTransforms[i].position, Quaternion.identity) as GameObject;
+            bulletObj.GetComponent<Bullet>().CurUp = mTransform.up;
+            bulletObj.GetComponent<Bullet>().targetTransform = CurTargetObj.transform;
         }
         
         gameObject.GetComponent<ShootAction>().ShootAction01();

@@ -48,7 +48,7 @@ public class TurretBtns : MonoBehaviour {
         turret06Price = TurretDataManager.GetInstance().TurretData("Turret06", 1).CostValue;
 
         // GetMaxLevel_curScene(n) > 0 means type n is allowed in this scene. Otherwise its icon is
-        // scaled to zero, which also stops the greying-out in ChangeTuuretSp.
+        // scaled to zero, which also stops the greying-out in ChangeTurretSp.
         if (TurretDataManager.GetInstance().GetMaxLevel_curScene(1) > 0)
         {
             turretsLock[0].color = Color.clear;
@@ -115,7 +115,7 @@ public class TurretBtns : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        InitTurretTextTesh();
+        InitTurretTextMesh();
 
         moreGamesBtnPosition = moreGamesBtnObj.transform.position;
 
@@ -125,7 +125,7 @@ public class TurretBtns : MonoBehaviour {
         }
     }
 
-	void InitTurretTextTesh()
+	void InitTurretTextMesh()
 	{
 		turretsPrice[0].text = turret01Price.ToString();
 		turretsPrice[1].text = turret02Price.ToString();
@@ -137,19 +137,19 @@ public class TurretBtns : MonoBehaviour {
 
 	void Update()
 	{
-        ChangeTuuretSp(0);
-        ChangeTuuretSp(1);
-        ChangeTuuretSp(2);
-        ChangeTuuretSp(3);
-        ChangeTuuretSp(4);
-        ChangeTuuretSp(5);
+        ChangeTurretSp(0);
+        ChangeTurretSp(1);
+        ChangeTurretSp(2);
+        ChangeTurretSp(3);
+        ChangeTurretSp(4);
+        ChangeTurretSp(5);
 	}
 
     /// <summary>
     /// Icons scaled to zero (locked types) are skipped. Unlocked ones go white or grey depending on
     /// whether the current coins cover the price.
     /// </summary>
-    void ChangeTuuretSp(int index)
+    void ChangeTurretSp(int index)
     {
         if(turretSpObjs[index].scale.x > 0)
         {

@@ -25,7 +25,7 @@ public sealed class TurretDataManager {
     #region 塔防数据读出来
 
     //读取塔防数据
-    public string TurretDateXml_text(string fileName)
+    public string TurretDataXml_text(string fileName)
     {
         // A missing resource gives null here, and reading text from it throws.
         TextAsset ta = Resources.Load(fileName, typeof(TextAsset)) as TextAsset;
@@ -38,7 +38,7 @@ public sealed class TurretDataManager {
         List<TurretData_Config> configList = new List<TurretData_Config>();
 
         XMLParser _parser = new XMLParser();
-        XMLNode root = _parser.Parse(TurretDateXml_text(fileName));
+        XMLNode root = _parser.Parse(TurretDataXml_text(fileName));
 
         // Rows are taken in document order, and TurretData maps level n to row n-1. Tables must
         // list levels in order from 1; levelNum is stored but not used for lookup.
@@ -48,7 +48,7 @@ public sealed class TurretDataManager {
         for (int i = 0; i < count; i++)
         {
             string level = root.GetValue("ROOT>0>table>" + i + ">@levelNum");
-            string attackVlaue = root.GetValue("ROOT>0>table>" + i + ">@attackVlaue");
+            string attackValue = root.GetValue("ROOT>0>table>" + i + ">@attackVlaue");
             string shootSpeed = root.GetValue("ROOT>0>table>" + i + ">@shootSpeed");
             string attackScope = root.GetValue("ROOT>0>table>" + i + ">@attackScope");
             string bulletSpeed = root.GetValue("ROOT>0>table>" + i + ">@bulletSpeed");
@@ -60,7 +60,7 @@ public sealed class TurretDataManager {
             // Numbers are read in the data files' invariant format, whatever the device's culture.
             // A missing or malformed attribute throws.
             config.Level  = int.Parse(level);
-            config.AttackValue = float.Parse(attackVlaue, CultureInfo.InvariantCulture);
+            config.AttackValue = float.Parse(attackValue, CultureInfo.InvariantCulture);
             config.ShootSpeed = float.Parse(shootSpeed, CultureInfo.InvariantCulture);
             config.AttackScope = float.Parse(attackScope, CultureInfo.InvariantCulture);
             config.BulletSpeed = float.Parse(bulletSpeed, CultureInfo.InvariantCulture);
