@@ -79,7 +79,8 @@ public class SelectLevel_hardMode : MonoBehaviour {
 		tree.transform.localScale = Vector3.one;
 		hardModeBtn.transform.localScale = Vector3.one;
 		
-		if(tipText){
+		// As in InitData, the first tip stays hidden while hardModeLock is 1 and the second shows.
+		if(tipText && PlayerPrefs.GetInt("hardModeLock",0) != 1){
 			tipText.transform.localScale = Vector3.one;
 		}
 		

@@ -52,7 +52,7 @@ public class UI_GameWin_specials : MonoBehaviour {
 			Holoville.HOTween.HOTween.To(level80Tip.transform,0.3f,new Holoville.HOTween.TweenParms().Prop("localRotation",new Vector3(0,0,12)).Ease(Holoville.HOTween.EaseType.Linear).UpdateType(Holoville.HOTween.UpdateType.TimeScaleIndependentUpdate).Delay(2.4f).OnComplete(AddLevel80TipScaleTool));
 		}else if(MyGameManager.GetInstance().CurLevel == 40){
 
-			AudioController.Play("level40");
+			GameSoundManager.GetInstance().PlaySound("level40");
 
 			// The tip starts invisible and at zero size, so the tween at 1 s is the first time it
 			// appears.

@@ -269,8 +269,11 @@ public class LevelTests : GameTest
         Assert.False(Shown("NextBtn"));
         Assert.True(Shown("NextStepBtn"));
         Assert.Null(Only<Rate>());
+        MyGameManager.GetInstance().IsSoundOn = false;
         Play("tap NextStepBtn", "wait 3");
         Assert.NotNull(Only<UI_GameWin_specials>());
+        Assert.DoesNotContain("sound: level40", Output);
+        MyGameManager.GetInstance().IsSoundOn = true;
         Play("tap HardModeBtn", "wait 1.2");
         Assert.Equal("SelectLevel_hard", Application.loadedLevelName);
 
