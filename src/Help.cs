@@ -75,7 +75,7 @@ public class Help : MonoBehaviour {
     void PressDownBack(tk2dUIItem item) {
         // Disabling the item keeps a second tap from starting another scene load.
         item.enabled = false;
-        MyGameManager.GetInstance().LoadLConverScene(false);
+        MyGameManager.GetInstance().LoadConverScene(false);
     }
 
     //塔按钮按下

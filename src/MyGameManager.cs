@@ -128,7 +128,7 @@ public sealed  class MyGameManager
 
     /// <summary>
     /// Hard mode is levels 41 to 80, keys "curLevelStars41" to "curLevelStars80". The 40/80 bounds
-    /// have to match the level split used in LoadLSelectScene and Shared.
+    /// have to match the level split used in LoadSelectScene and Shared.
     /// </summary>
     public int AllGetStarNum_hard
     {
@@ -479,7 +479,7 @@ public sealed  class MyGameManager
     /// 载入关卡选择界面场景的方法
     /// </summary>
     /// <param name="isAsync">是否异步载入</param>
-    public void LoadLSelectScene(bool isAsync = false)
+    public void LoadSelectScene(bool isAsync = false)
     {
         if (isAsync)
         {
@@ -512,7 +512,7 @@ public sealed  class MyGameManager
     /// 载入普通关卡选择界面场景的方法
     /// </summary>
     /// <param name="isAsync">是否异步载入</param>
-    public void LoadLSelectEasyScene(bool isAsync = false)
+    public void LoadSelectEasyScene(bool isAsync = false)
     {
         if (isAsync)
         {
@@ -531,7 +531,7 @@ public sealed  class MyGameManager
     /// 载入困难关卡选择界面场景的方法
     /// </summary>
     /// <param name="isAsync">是否异步载入</param>
-    public void LoadLSelectHardScene(bool isAsync = false)
+    public void LoadSelectHardScene(bool isAsync = false)
     {
         if (isAsync)
         {
@@ -548,7 +548,7 @@ public sealed  class MyGameManager
     /// 载入对话场景的方法
     /// </summary>
     /// <param name="isAsync">是否异步载入</param>
-    public void LoadLConverScene(bool isAsync = false)
+    public void LoadConverScene(bool isAsync = false)
     {
         if (isAsync)
         {

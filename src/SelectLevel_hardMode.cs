@@ -51,7 +51,7 @@ public class SelectLevel_hardMode : MonoBehaviour {
 		}else{
 			// Disabling the item stops a second press from loading the scene twice.
 			item.enabled = false;
-			MyGameManager.GetInstance().LoadLSelectHardScene(false);
+			MyGameManager.GetInstance().LoadSelectHardScene(false);
 			
 			// jieSuo is written only once, while HardAc is overwritten on every press.
 			if(!PlayerPrefs.HasKey("jieSuo")){

@@ -29,7 +29,7 @@ public class UI_Achieve : MonoBehaviour {
 	void PressDownBackBtn(tk2dUIItem item)
 	{
 		item.enabled = false ;
-		MyGameManager.GetInstance().LoadLConverScene(false);
+		MyGameManager.GetInstance().LoadConverScene(false);
 	}
 
 	void PressFaceBtn()

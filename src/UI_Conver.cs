@@ -17,7 +17,7 @@ public class UI_Conver : MonoBehaviour {
 	}
 
 	void PressPlayBtn(){
-		MyGameManager.GetInstance().LoadLSelectEasyScene();
+		MyGameManager.GetInstance().LoadSelectEasyScene();
 	}
 
 	void PressHelpBtn(){

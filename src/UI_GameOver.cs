@@ -98,7 +98,7 @@ public class UI_GameOver : MonoBehaviour {
 	void PressDownSelectLevelBtn(tk2dUIItem item)
 	{
 		item.enabled = false ;
-		MyGameManager.GetInstance().LoadLSelectScene(false);
+		MyGameManager.GetInstance().LoadSelectScene(false);
 	}
 
 	void PressDownAchievementBtn(tk2dUIItem item)

@@ -80,7 +80,7 @@ public class UI_GamePause : MonoBehaviour {
 	{
 		HOTween.Kill("ExitArrow");
 		item.enabled = false ;
-		MyGameManager.GetInstance().LoadLSelectScene(false);
+		MyGameManager.GetInstance().LoadSelectScene(false);
 	}
 	
 	/// <summary>

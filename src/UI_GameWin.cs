@@ -472,7 +472,7 @@ public class UI_GameWin : MonoBehaviour {
     void PressDownSelectLevelBtn(tk2dUIItem item)
     {
         item.enabled = false;
-        MyGameManager.GetInstance().LoadLSelectScene();
+        MyGameManager.GetInstance().LoadSelectScene();
         // Only the last level of a chapter moves the select screen to the next page. Level 40 uses
         // -10 instead, and other levels leave the page unchanged.
         switch (MyGameManager.GetInstance().CurLevel)

@@ -107,7 +107,7 @@ public class UI_GameWin_specials : MonoBehaviour {
 		// Disabled so repeated taps cannot request the scene load twice.
 		item.enabled = false;
 
-		MyGameManager.GetInstance().LoadLSelectScene(false);
+		MyGameManager.GetInstance().LoadSelectScene(false);
 
 		// Picks the level-select page from the level just completed. Any level not listed leaves
 		// CurLevelWeightPage as it was.

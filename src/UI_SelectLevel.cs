@@ -64,7 +64,7 @@ public class UI_SelectLevel : MonoBehaviour {
 	
 	void PressUpBackBtn(tk2dUIItem item){
 		item.enabled = false;
-		MyGameManager.GetInstance().LoadLConverScene(false);
+		MyGameManager.GetInstance().LoadConverScene(false);
 	}
 
 	void ShowAd(){
