@@ -38,7 +38,7 @@ public class BuildingPoint : MonoBehaviour {
         HOTween.To(turretBtns.transform, 0.5f, new TweenParms().Prop("position", transform.position)
                                                         .UpdateType(UpdateType.TimeScaleIndependentUpdate));
 
-        // The ad buttons make way for the menu; HideTurretBtns02 brings them back.
+        // The ad buttons make way for the menu; TurretBtns.HideTurretBtns brings them back.
         MoveAway(GameObject.FindGameObjectWithTag("MoreGamesBtn"));
         if (!PlayerPrefs.HasKey("removeAd"))
         {
@@ -67,7 +67,7 @@ public class BuildingPoint : MonoBehaviour {
     {
         if (MyGameManager.GetInstance().CurBuildingPoint == gameObject)
         {
-            FindObjectOfType<TurretBtns>().SendMessage("HideTurretBtns02");
+            FindObjectOfType<TurretBtns>().SendMessage("HideTurretBtns");
         }
     }
 

@@ -74,12 +74,12 @@ public class Bullet : MonoBehaviour {
         else if (type == BulletType.Bullet02)
         {
             //粘液减速
-            range.FindTargets();
+            range.FindTargetsToSlow();
         }
         else if (type == BulletType.Bullet05)
         {
             //腐蚀
-            range.FindTargets02();
+            range.FindTargetsToCorrode();
         }
         else
         {

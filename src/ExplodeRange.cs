@@ -119,7 +119,7 @@ public class ExplodeRange : MonoBehaviour
     /// <summary>
     /// 炮弹寻找所有可以攻击的目标
     /// </summary>
-    public void FindTargets()
+    public void FindTargetsToSlow()
     {
         int num = enemyList.Count;
         if (num == 0)
@@ -146,7 +146,7 @@ public class ExplodeRange : MonoBehaviour
     /// <summary>
     /// 炮弹寻找所有可以攻击的目标
     /// </summary>
-    public void FindTargets02()
+    public void FindTargetsToCorrode()
     {
         int num = enemyList.Count;
         if (num == 0)
@@ -158,8 +158,8 @@ public class ExplodeRange : MonoBehaviour
             for (int i = 0; i < num; i++)
             {
                 MyLog.Log(enemyList[i]);
-                // Same one-shot pattern as FindTargets but applies corrosion: lowBloodValue each
-                // lowBloodFrequency seconds for lowBloodContinue seconds.
+                // Same one-shot pattern as FindTargetsToSlow but applies corrosion: lowBloodValue
+                // each lowBloodFrequency seconds for lowBloodContinue seconds.
                 enemyList[i].GetComponent<Enemy>().ActiveLowBloodBuff(lowBloodValue, lowBloodContinue, lowBloodFrequency);
             }
             Destroy(parentObj);

@@ -60,13 +60,13 @@ public class ScaleTool : MonoBehaviour {
         
     }
 
-    void Scale02() { 
+    void ScaleAfterRandomDelay() { 
         HOTween.To(mTransform, durationTime, new TweenParms()
             .Prop("localScale", targetScale)
             .Ease(easeType)
             .Delay(UnityEngine.Random.Range(1f, 3f))
             .UpdateType(UpdateType.TimeScaleIndependentUpdate)
-            .OnComplete(Scale02));
+            .OnComplete(ScaleAfterRandomDelay));
     }
 
     

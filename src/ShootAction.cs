@@ -10,7 +10,7 @@ public class ShootAction : MonoBehaviour {
     public float recoilValue = 0.2f;
     public float recoilTime = 0.05f;
 
-    public void ShootAction01() {
+    public void Recoil() {
         // Killing the running tween and resetting the pose first keeps rapid shots from stacking
         // recoil and drifting the cannon from its rest position.
         HOTween.Kill(cannon);
@@ -22,7 +22,7 @@ public class ShootAction : MonoBehaviour {
             .Loops(2, LoopType.Yoyo));
     }
 
-    public void ShootAction02() {
+    public void Pulse() {
         HOTween.Kill(cannon);
 
         cannon.localScale = Vector3.one;

@@ -463,11 +463,11 @@ public class Turret : MonoBehaviour {
             // Turret 3 pulses its scale; all others recoil.
             if (turretId == 3)
             {
-                gameObject.GetComponent<ShootAction>().ShootAction02();
+                gameObject.GetComponent<ShootAction>().Pulse();
             }
             else
             {
-                gameObject.GetComponent<ShootAction>().ShootAction01();
+                gameObject.GetComponent<ShootAction>().Recoil();
             }
         }
     }

@@ -187,7 +187,7 @@ public class Turret01 : TurretBase
             bulletObj.GetComponent<Bullet>().targetTransform = CurTargetObj.transform;
         }
         
-        gameObject.GetComponent<ShootAction>().ShootAction01();
+        gameObject.GetComponent<ShootAction>().Recoil();
     }
 
     #endregion

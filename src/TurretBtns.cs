@@ -34,7 +34,7 @@ public class TurretBtns : MonoBehaviour {
     {
         MyGameManager.GetInstance().TurretBtnsIsShow = false;
 
-        // The position at Awake is the hidden resting place. HideTurretBtns02 tweens back to it.
+        // The position at Awake is the hidden resting place. HideTurretBtns tweens back to it.
         turretBtnsPosition = this.gameObject.transform.position;
 
 
@@ -206,7 +206,7 @@ public class TurretBtns : MonoBehaviour {
         if (level > 0 && MyGameManager.GetInstance().CurCoins >= turret01Price)
 		{
 			MyLog.Log("PressTurret01Btn");
-			HideTurretBtns02();	
+			HideTurretBtns();	
 			Instantiate(turretsObj[0], MyGameManager.GetInstance().CurBuildingPointPosition, Quaternion.identity);
 			MyGameManager.GetInstance().CurCoins -= turret01Price;
 
@@ -227,7 +227,7 @@ public class TurretBtns : MonoBehaviour {
         if (level > 0 && MyGameManager.GetInstance().CurCoins >= turret02Price)
 		{
 			MyLog.Log("PressTurret02Btn");
-			HideTurretBtns02();			
+			HideTurretBtns();			
 			Instantiate(turretsObj[1], MyGameManager.GetInstance().CurBuildingPointPosition, Quaternion.identity);
 			MyGameManager.GetInstance().CurCoins -= turret02Price;
 
@@ -248,7 +248,7 @@ public class TurretBtns : MonoBehaviour {
         if (level > 0 && MyGameManager.GetInstance().CurCoins >= turret03Price)
 		{
 			MyLog.Log("PressTurret03Btn");
-			HideTurretBtns02();			
+			HideTurretBtns();			
 			Instantiate(turretsObj[2], MyGameManager.GetInstance().CurBuildingPointPosition, Quaternion.identity);
 			MyGameManager.GetInstance().CurCoins -= turret03Price;
 
@@ -269,7 +269,7 @@ public class TurretBtns : MonoBehaviour {
         if (level > 0 && MyGameManager.GetInstance().CurCoins >= turret04Price)
         {
             MyLog.Log("PressTurret04Btn");
-            HideTurretBtns02();
+            HideTurretBtns();
             Instantiate(turretsObj[3], MyGameManager.GetInstance().CurBuildingPointPosition, Quaternion.identity);
             MyGameManager.GetInstance().CurCoins -= turret04Price;
 
@@ -290,7 +290,7 @@ public class TurretBtns : MonoBehaviour {
         if (level > 0 && MyGameManager.GetInstance().CurCoins >= turret05Price)
         {
             MyLog.Log("PressTurret05Btn");
-            HideTurretBtns02();
+            HideTurretBtns();
             Instantiate(turretsObj[4], MyGameManager.GetInstance().CurBuildingPointPosition, Quaternion.identity);
             MyGameManager.GetInstance().CurCoins -= turret05Price;
 
@@ -311,7 +311,7 @@ public class TurretBtns : MonoBehaviour {
         if (level > 0 && MyGameManager.GetInstance().CurCoins >= turret06Price)
         {
             MyLog.Log("PressTurret06Btn");
-            HideTurretBtns02();
+            HideTurretBtns();
             Instantiate(turretsObj[5], MyGameManager.GetInstance().CurBuildingPointPosition, Quaternion.identity);
             MyGameManager.GetInstance().CurCoins -= turret06Price;
 
@@ -329,7 +329,7 @@ public class TurretBtns : MonoBehaviour {
     /// Closes the menu: slides it and the ad buttons back to their stored positions, unaffected by
     /// time scale so it works while paused. It then clears the selected build spot.
     /// </summary>
-    void HideTurretBtns02()
+    void HideTurretBtns()
 	{
         MyGameManager.GetInstance().TurretBtnsIsShow = false;
 
