@@ -720,33 +720,33 @@ public sealed  class MyGameManager
             {
                 // Maps a global level to its 1 to 10 number within the scene, for example 20 gives
                 // 10 and 13 gives 3.
-                int sceneLevel2 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
-                body = "I made it through and survived the attacks of the monster squads even underwater! Can you beat me I am at level" + sceneLevel2 + "http://link.example/share";
+                int sceneLevel = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
+                body = "I made it through and survived the attacks of the monster squads even underwater! Can you beat me I am at level" + sceneLevel + "http://link.example/share";
             }
             else if (savedLevel <= 30)
             {
-                int sceneLevel3 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
-                body = "Yeah I am flying high nothing can stop me I am already at level" + sceneLevel3 + "in Jelly Rush: Present Defenders!http://link.example/share";
+                int sceneLevel = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
+                body = "Yeah I am flying high nothing can stop me I am already at level" + sceneLevel + "in Jelly Rush: Present Defenders!http://link.example/share";
             }
             else if (savedLevel <= 40)
             {
-                int sceneLevel4 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
-                body = "Look out below I am going as fast as a rocket, I am already at level" + sceneLevel4 + "on the moon can you believe that?http://link.example/share";
+                int sceneLevel = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
+                body = "Look out below I am going as fast as a rocket, I am already at level" + sceneLevel + "on the moon can you believe that?http://link.example/share";
             }
             else if (savedLevel <= 50)
             {
-                int sceneLevel5 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
-                body = "I am the hero of the day! Because I completed level" + sceneLevel5 + "of grass in Jelly Rush: Present Defenders of HARD MODE Best tower defense game ever!http://link.example/share";
+                int sceneLevel = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
+                body = "I am the hero of the day! Because I completed level" + sceneLevel + "of grass in Jelly Rush: Present Defenders of HARD MODE Best tower defense game ever!http://link.example/share";
             }
             else if (savedLevel <= 60)
             {
-                int sceneLevel6 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
-                body = "I made it through and survived the attacks of the monster squads even underwater! Can you beat me I am at level" + sceneLevel6 + "in HARD MODE ？http://link.example/share";
+                int sceneLevel = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
+                body = "I made it through and survived the attacks of the monster squads even underwater! Can you beat me I am at level" + sceneLevel + "in HARD MODE ？http://link.example/share";
             }
             else if (savedLevel <= 70)
             {
-                int sceneLevel7 = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
-                body = "Yeah I am flying high nothing can stop me I am already at level" + sceneLevel7 + "in Jelly Rush: Present Defenders of HARD MODE!http://link.example/share";
+                int sceneLevel = (savedLevel % 10 == 0) ? 10 : (savedLevel % 10);
+                body = "Yeah I am flying high nothing can stop me I am already at level" + sceneLevel + "in Jelly Rush: Present Defenders of HARD MODE!http://link.example/share";
             }
             else if (savedLevel < 80)
             {
@@ -762,9 +762,9 @@ public sealed  class MyGameManager
 		{
 		// Only removes the house ad while the saved level is 2 or below.
 		if(PlayerPrefs.GetInt("level" , 0) <= 2){
-			GameObject tempObj = GameObject.FindGameObjectWithTag("HouseAd");
-			if(tempObj){
-				Object.Destroy(tempObj);
+			GameObject houseAd = GameObject.FindGameObjectWithTag("HouseAd");
+			if(houseAd){
+				Object.Destroy(houseAd);
 			}
 		}
 	}

@@ -5,7 +5,7 @@ public class Test03 : MonoBehaviour {
 
 	public GameObject obj;
 
-	private bool isRo ;
+	private bool isRotating ;
 
 	public GameObject ziDan;
 	
@@ -20,7 +20,7 @@ public class Test03 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		isShoot = false;
-		isRo = false;
+		isRotating = false;
 		gameObject.GetComponent<CircleCollider2D>().radius = 3f;
 	}
 	
@@ -33,7 +33,7 @@ public class Test03 : MonoBehaviour {
 	*/
 
 	void Update () {
-		if (isRo) {
+		if (isRotating) {
 			Quaternion curQuaternion = transform.rotation;//炮塔旋转前的角度
 			//采用Transform
 			transform.up = (obj.transform.position - transform.position).normalized;
@@ -67,7 +67,7 @@ public class Test03 : MonoBehaviour {
 			enemyList.Add(other);
 			MyLog.Log(other.gameObject.name);
 		}
-		isRo = true;
+		isRotating = true;
 	}
 
 	void OnTriggerStay2D (Collider2D other)
@@ -79,7 +79,7 @@ public class Test03 : MonoBehaviour {
 	{
 		MyLog.Log("OnTriggerExit2D");
 		// Any exit stops rotating and shooting, even while other enemies stay in enemyList.
-		isRo = false;
+		isRotating = false;
 		isShoot = false;
 		enemyList.Remove(other);
 		MyLog.Log("enemyList" + enemyList.Count);

@@ -197,15 +197,15 @@ public class Turret : MonoBehaviour {
 
                 if (curCount > 1)
                 {
-                    float mCurSpValue = Mathf.Round(furthestEnemy.GetComponent<Enemy>().followSpline.Position);
+                    float furthestSpValue = Mathf.Round(furthestEnemy.GetComponent<Enemy>().followSpline.Position);
 
                     for (int m = 1; m < curCount; m++)
                     {
                         float spValue = Mathf.Round(enemyList[m].GetComponent<Enemy>().followSpline.Position);
-                        if (spValue > mCurSpValue)
+                        if (spValue > furthestSpValue)
                         {
                             furthestEnemy = enemyList[m];
-                            mCurSpValue = spValue;
+                            furthestSpValue = spValue;
                         }
                     }
                 }
