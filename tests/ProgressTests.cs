@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class GapTests : GameTest
+public class ProgressTests : GameTest
 {
     [Fact]
     public void TheTimerCountsPlayTimeUpToItsAchievement()
